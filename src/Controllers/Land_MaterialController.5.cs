@@ -9,7 +9,6 @@ using CreateLandReport.Context;
 using CreateLandReport.Models;
 using System.Text.RegularExpressions;
 using CreateLandReport.MyClass;
-using CreateLandReport.MyFunction;
 using System.Reflection.Metadata.Ecma335;
 
 namespace CreateLandReport.Controllers
@@ -184,18 +183,6 @@ namespace CreateLandReport.Controllers
             public string streetName { get; set; }
             public ItemDetails itemDetails { get; set; }
             public ResultClass resultClass { get; set; }
-        }
-
-        // GET: api/Land_Material/Getland_material
-        [HttpGet]
-        public async Task<ActionResult<IEnumerable<Land_Material>>> Getland_material()
-        {
-          if (_context.land_material == null)
-          {
-              return NotFound();
-          }
-            var d = await _context.land_material.ToListAsync();
-            return d;
         }
     }
 }

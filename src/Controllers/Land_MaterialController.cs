@@ -1,10 +1,8 @@
 using CreateLandReport;
 using CreateLandReport.Context;
-using CreateLandReport.CrossTables;
 using CreateLandReport.Models;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
-using CreateLandReport.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;

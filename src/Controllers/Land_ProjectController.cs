@@ -34,6 +34,21 @@ namespace CreateLandReport.Controllers
         }
 
         [HttpGet("{id}")]
+        public async Task<ActionResult<Land_Project>> GetLand_Project(int id)
+        {
+            if (_context.land_project == null)
+            {
+                return NotFound();
+            }
+            var land_project = await _context.land_project.FindAsync(id);
+            if (land_project == null)
+            {
+                return NotFound();
+            }
+            return land_project;
+        }
+
+        [HttpGet("{id}")]
         public async Task<ActionResult<bool>> PathExist(int id)
         {
             if (_context.land_project == null)

@@ -1220,7 +1220,7 @@ namespace CreateLandReport.Controllers
             int caseAmjIdx = areaLevelList.IndexOf(caseAMjDes);
             if (caseAmjIdx == -1)
             {
-                if (materialAreaDes.Contains(","))
+                if (caseAMjDes.Contains(","))
                 {
                     string[] materialAreaValue = caseAMjDes.Split(',');
                     string matchValue = materialAreaValue[0].Replace("面积", "");
@@ -1262,7 +1262,7 @@ namespace CreateLandReport.Controllers
             int caseBmjIdx = areaLevelList.IndexOf(caseBMjDes);
             if (caseBmjIdx == -1)
             {
-                if (materialAreaDes.Contains(","))
+                if (caseBMjDes.Contains(","))
                 {
                     string[] materialAreaValue = caseBMjDes.Split(',');
                     string matchValue = materialAreaValue[0].Replace("面积", "");
@@ -1304,7 +1304,7 @@ namespace CreateLandReport.Controllers
             int caseCmjIdx = areaLevelList.IndexOf(caseCMjDes);
             if (caseCmjIdx == -1)
             {
-                if (materialAreaDes.Contains(","))
+                if (caseCMjDes.Contains(","))
                 {
                     string[] materialAreaValue = caseCMjDes.Split(',');
                     string matchValue = materialAreaValue[0].Replace("面积", "");

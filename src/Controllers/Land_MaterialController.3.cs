@@ -183,7 +183,7 @@ namespace CreateLandReport.Controllers
                                 // For the middle grade, only the row whose description matches the
                                 // parcel is used. Other rows of this grade add nothing, which
                                 // avoids a duplicate-key exception.
-                                if (row.ra_desa == material.sr_des)
+                                if (row.sr_desa == material.sr_des)
                                 {
                                     replaceDic.Add("#tra3#", row.ra_desa);
                                     replaceDic.Add("#thw3#", row.highway_desa);
@@ -435,7 +435,7 @@ namespace CreateLandReport.Controllers
                                where t.terrain_condia == material.terrain_condi && t.expirationdate == project.value_date.Year
                                select t).ToList().First();
                     replaceDic.Add("#terrain_desa#", xc_item.eff_condia);
-                    replaceDic.Add("#terrain_ratea#", Math.Round(details.zsal_regex * 100, 2).ToString("F2"));
+                    replaceDic.Add("#terrain_ratea#", Math.Round(details.zsterrain_regex * 100, 2).ToString("F2"));
                     xc_item = (from t in xc_Ccoblps
                                where t.plan_limita == material.plan_limit && t.expirationdate == project.value_date.Year
                                select t).ToList().First();
@@ -732,7 +732,7 @@ namespace CreateLandReport.Controllers
                                where t.terrain_condia == material.terrain_condi && t.expirationdate == project.value_date.Year
                                select t).ToList().First();
                     replaceDic.Add("#terrain_desa#", gs_item.eff_condia);
-                    replaceDic.Add("#terrain_ratea#", Math.Round((details.zsal_regex * 100), 2).ToString("F2"));
+                    replaceDic.Add("#terrain_ratea#", Math.Round((details.zsterrain_regex * 100), 2).ToString("F2"));
                     gs_item = (from t in gs_Ccoblps
                                where t.plan_limita == material.plan_limit && t.expirationdate == project.value_date.Year
                                select t).ToList().First();
@@ -1024,7 +1024,7 @@ namespace CreateLandReport.Controllers
                           where t.terrain_condia == details.zsterrain_regex && t.expirationdate == project.value_date.Year
                           select t).ToList().First();
                 replaceDic.Add("#terrain_desa#", w_item.eff_condia);
-                replaceDic.Add("#terrain_ratea#", Math.Round(details.zsal_regex * 100, 2).ToString());
+                replaceDic.Add("#terrain_ratea#", Math.Round(details.zsterrain_regex * 100, 2).ToString());
                 w_item = (from t in wz_Ccoblps
                           where t.plan_limita == details.zsplan_regex && t.expirationdate == project.value_date.Year
                           select t).ToList().First();

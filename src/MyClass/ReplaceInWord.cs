@@ -25,13 +25,16 @@ namespace CreateLandReport.MyClass
             }
             foreach (XWPFParagraph paragraph in Paragraphs(document.BodyElements))
             {
+                // The runs' texts are read once a paragraph and kept up to date by Replace.
+                IList<XWPFRun> runs = paragraph.Runs;
+                List<string> texts = runs.Select(r => r.Text ?? "").ToList();
                 foreach (KeyValuePair<string, string> pair in replaceDic)
                 {
-                    Replace(paragraph, pair.Key, pair.Value ?? "");
+                    Replace(runs, texts, pair.Key, pair.Value ?? "");
                 }
                 foreach (ImageDetails image in imageDetails)
                 {
-                    XWPFRun? run = Replace(paragraph, image.replaceWord, "");
+                    XWPFRun? run = Replace(runs, texts, image.replaceWord, "");
                     if (run != null)
                     {
                         AddPicture(run, image.imagePath);
@@ -73,15 +76,14 @@ namespace CreateLandReport.MyClass
         }
 
         /// <summary>
-        /// Replaces every occurrence of key in the paragraph, also where Word has split it over
-        /// several runs: the value goes into the run where the key starts, and the rest of the key
-        /// is cut from the runs that follow. Returns the run of the last replacement, or null.
+        /// Replaces every occurrence of key in a paragraph's runs, whose texts are given, also
+        /// where Word has split it over several runs: the value goes into the run where the key
+        /// starts, and the rest of the key is cut from the runs that follow. Returns the run of the
+        /// last replacement, or null.
         /// </summary>
-        private static XWPFRun? Replace(XWPFParagraph paragraph, string key, string value)
+        private static XWPFRun? Replace(IList<XWPFRun> runs, List<string> texts, string key, string value)
         {
             XWPFRun? replaced = null;
-            IList<XWPFRun> runs = paragraph.Runs;
-            List<string> texts = runs.Select(r => r.Text ?? "").ToList();
             int from = 0;
             int index;
             while ((index = string.Concat(texts).IndexOf(key, from, StringComparison.Ordinal)) >= 0)

@@ -256,7 +256,7 @@ namespace CreateLandReport.Controllers
                     // the rest. A seventh row would add #SP7#, which the template would not
                     // consume.
                     List<Coblp> priceList = (from t in coblps
-                                             where t.region_name == "市区" && t.usetype == "商服"
+                                             where t.region_name == "相城区" && t.usetype == "商服"
                                              orderby t.level
                                              select t).ToList();
                     // priceList[0] throws if no row exists for this region and use type, so each

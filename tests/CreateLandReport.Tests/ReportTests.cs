@@ -29,9 +29,9 @@ namespace CreateLandReport.Tests
         }
 
         [Theory]
-        [InlineData(0, "高新区")]
-        [InlineData(2, "相城区")]
-        public async Task CreateFileFillsTheTemplate(int material, string region)
+        [InlineData(0, "高新区", "商服用地基准地价内涵，五通一平，容积率1")]
+        [InlineData(2, "相城区", "相城区商服用地基准地价内涵，六通一平，容积率2.2")]
+        public async Task CreateFileFillsTheTemplate(int material, string region, string benchmark)
         {
             int project = material == 0 ? api.ProjectGx : api.ProjectXc;
             string bdcdyh = (string)api.Seed["Land_Material"]![material]!["bdcdyh"]!;
@@ -68,6 +68,8 @@ namespace CreateLandReport.Tests
             Assert.Contains("市场比较法单价538元/平方米；基准地价系数修正法单价608元/平方米。", texts);
             // (608 + 538) / 2 = 573 per m², 10000 m²: 573 万元, in words over three runs.
             Assert.Contains("单位地价573.00元/平方米，总地价573万元，大写人民币伍佰柒拾叁万元整。", texts);
+            // 相城区 reads its own 商服 benchmark row; 高新区 reads the shared 市区 one.
+            Assert.Contains($"商服用地基准地价：{benchmark}。", texts);
             Assert.Contains("因素修正幅度：用地类型1.00%，地形地势0.50%。", texts);
             Assert.Contains("可比实例A：案例甲公司，比准价格486元/平方米；可比实例B：案例乙公司，比准价格517.45元/平方米；可比实例C：案例丙公司，比准价格611.91元/平方米。", texts);
             // The grade table: #tra3# is the 一般 row whose street type is the parcel's.

@@ -1753,10 +1753,10 @@ namespace CreateLandReport.Controllers
             //开发土地成本计算
             //计算指标合计
 
-            double zb_total = id.gdzb + id.ydzb + id.qtnyzb + id.jzzbzb + id.wlyzb;
+            double zb_total = Math.Round(id.gdzb + id.ydzb + id.qtnyzb + id.jzzbzb + id.wlyzb, 10);
 
-            // The five land-type shares must sum to exactly 1 in double arithmetic. Any other
-            // total stops the run with a message.
+            // The five land-type shares must sum to 1, rounded to 10 places so that decimal
+            // shares such as 0.6 + 0.1 * 4 count as 1. Any other total stops the run with a message.
             if (zb_total != 1)
             {
                 if (zb_total > 1)
@@ -1772,9 +1772,14 @@ namespace CreateLandReport.Controllers
 
             }
 
-            // The newest cost row for the region and id.qpdj is used. First() throws when none
-            // matches.
-            var dbdata = (await _context.cbbj_database.ToListAsync()).Where(t => t.region_name == region && t.region_level == id.qpdj).OrderByDescending(t => t.expirationdate).ToList().First();
+            // The newest cost row for the region and id.qpdj is used; with none the run stops
+            // with a message.
+            var dbdata = (await _context.cbbj_database.ToListAsync()).Where(t => t.region_name == region && t.region_level == id.qpdj).OrderByDescending(t => t.expirationdate).ToList().FirstOrDefault();
+            if (dbdata == null)
+            {
+                jr = new JsonResult(new ResultMessage<string>($"成本逼近法数据未找到!"));
+                return jr;
+            }
 
             //开发天通一平
             double klgg_cbj = Convert.ToInt32(dbdata.tdbc_price * (id.gdzb + id.ydzb + id.qtnyzb) + id.jzzbzb * ((double)dbdata.zjsjjsydqpzhzdj) + dbdata.zjtwlydqpzhzdj * id.wlyzb);
@@ -1812,10 +1817,11 @@ namespace CreateLandReport.Controllers
             //开发投资利润
             double zcc_cb = (aPrice + kf_cbj) * dbdata.tzlr_percent;
             // Math.Round rounds halves to even by default, so 12.345 could round down. When the
-            // printed value ends in 5, one unit is added in the last shown place first: 12.345
-            // becomes 12.346, which rounds to 12.35. This check depends on the culture-dependent
-            // ToString output using '.' as the separator.
-            if (zcc_cb.ToString().Contains('.') && zcc_cb.ToString().Substring(zcc_cb.ToString().Length - 1, 1) == "5")
+            // printed value has more than two decimals and ends in 5, one unit is added in the
+            // last shown place first: 12.345 becomes 12.346, which rounds to 12.35; 27.5 and 12.35
+            // stay. This check depends on the culture-dependent ToString output using '.' as the
+            // separator.
+            if (zcc_cb.ToString().Contains('.') && zcc_cb.ToString().Split('.')[1].Length > 2 && zcc_cb.ToString().Substring(zcc_cb.ToString().Length - 1, 1) == "5")
             {
                 zcc_cb += Math.Pow(10.0, -(zcc_cb.ToString().Split('.')[1].Length));
             }

@@ -107,6 +107,37 @@ namespace CreateLandReport.Tests
             Assert.Equal(cMjRegex, (double)(await Caculate(request))["cMjRegex"]!);
         }
 
+        [Fact]
+        public async Task CaculateTakesDecimalSharesThatAddToOne()
+        {
+            var request = api.Request(api.Ids["Land_Material"][0], api.ProjectGx);
+            // 0.6 + 0.1 + 0.1 + 0.1 + 0.1 is 0.9999999999999999 in doubles.
+            request["gdzb"] = 0.6;
+            foreach (string share in new[] { "ydzb", "qtnyzb", "jzzbzb", "wlyzb" })
+            {
+                request[share] = 0.1;
+            }
+            // Cost: 57000 + 30000 + 1600 + 1000 + 4000 + 2400 + 16000 = 112000 / 666.6667 = 168;
+            // interest 258 * 0.0435 + 0.2152 = 11.44; profit 266 * 0.12 = 31.92; tax 15.468;
+            // (168 + 98 + 11.44 + 31.92 + 15.468) * 0.8127 * 1.04 = 274.55.
+            Assert.Equal(275, (int)(await Caculate(request))["cbPrice"]!);
+        }
+
+        [Fact]
+        public async Task CaculateKeepsAProfitWithOneDecimalEndingInFive()
+        {
+            var costs = api.Seed["Cbbj_Database"]![0]!.DeepClone().AsObject();
+            costs["region_level"] = "三级";
+            costs["tzlr_percent"] = 0.1;
+            api.Post("Cbbj_Database", costs);
+            var request = api.Request(api.Ids["Land_Material"][0], api.ProjectGx);
+            request["qpdj"] = "三级";
+            request["cbgbtj_regex"] = 0.19;
+            // Profit 275 * 0.1 = 27.5; tax (275 + 11.83 + 27.5) * 0.05 = 15.7165;
+            // (275 + 11.83 + 27.5 + 15.7165) * 0.8127 * 1.0419 = 279.47 (27.6 would give 279.56).
+            Assert.Equal(279, (int)(await Caculate(request))["cbPrice"]!);
+        }
+
         /// <summary>The code's own checks come back as a JSON message.</summary>
         [Theory]
         [InlineData("cid", "999999", null, "案例C未找到!")]

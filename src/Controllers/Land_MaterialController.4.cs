@@ -21,13 +21,24 @@ namespace CreateLandReport.Controllers
         public async Task<ActionResult<ResultClass>> CaculateYears(int id)
         {
             Land_Material land_Material = await _context.land_material.FindAsync(id);
+            if (land_Material == null)
+            {
+                return new JsonResult(new ResultMessage<string>($"素材未找到!"));
+            }
             List<Land_Project> land_Projects = await _context.land_project.ToListAsync();
             List<Land_Project> land_Project = land_Projects;
 
                 // The latest value_date among this material's projects is taken as the start date.
-                // First() throws when the material has no projects, and every project row is
-                // loaded into memory before filtering.
-                Land_Project sorted = land_Project.Where(t => t.mid == id ).OrderByDescending(t => t.value_date).First();
+                // Every project row is loaded into memory before filtering.
+                Land_Project sorted = land_Project.Where(t => t.mid == id ).OrderByDescending(t => t.value_date).FirstOrDefault();
+                if (sorted == null)
+                {
+                    return new JsonResult(new ResultMessage<string>($"项目未找到!"));
+                }
+                if (land_Material.out_year == null)
+                {
+                    return new JsonResult(new ResultMessage<string>($"素材土地使用终止日期为空!"));
+                }
                 DateTime date1 = sorted.value_date;
 
                     // 指定目标时间

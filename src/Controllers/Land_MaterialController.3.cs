@@ -989,7 +989,7 @@ namespace CreateLandReport.Controllers
                           where t.rg_ratea == qyyd && t.expirationdate == project.value_date.Year
                           select t).ToList().First();
                 replaceDic.Add("#rg_desa#", w_item.eff_condia);
-                replaceDic.Add("#rg_ratea#%", Math.Round(qyyd * 100, 2).ToString());
+                replaceDic.Add("#rg_ratea#", Math.Round(qyyd * 100, 2).ToString());
                 w_item = (from t in wz_Ccoblps
                           where t.sr_typea == details.zssr_regex && t.expirationdate == project.value_date.Year
                           select t).ToList().First();
@@ -1082,7 +1082,7 @@ namespace CreateLandReport.Controllers
             {
                 replaceDic.Add("#tlms#", ltDes);
                 replaceDic.Add("排污水状况: 排入市政污水管网；", "排污水状况:——");
-                replaceDic.Add("排雨水状况: 排入市政污水管网；", "排雨水状况:——");
+                replaceDic.Add("排雨水状况: 排入市政雨水管网；", "排雨水状况:——");
             }
             else
             {

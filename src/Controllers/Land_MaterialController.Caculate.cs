@@ -23,24 +23,24 @@ namespace CreateLandReport.Controllers
 
             double lr_rate = 0;
 
-            var itemFindM = await _context.land_material.FindAsync(id.mid);
-            var itemFindA = await _context.land_case.FindAsync(id.aid);
-            var itemFindB = await _context.land_case.FindAsync(id.bid);
+            var material = await _context.land_material.FindAsync(id.mid);
+            var caseA = await _context.land_case.FindAsync(id.aid);
+            var caseB = await _context.land_case.FindAsync(id.bid);
             var caseC = await _context.land_case.FindAsync(id.cid);
 
-            if (itemFindM == null)
+            if (material == null)
             {
                 jr = new JsonResult(new ResultMessage<string>($"素材未找到!"));
 
                 return jr;
             }
-            if (itemFindA == null)
+            if (caseA == null)
             {
                 jr = new JsonResult(new ResultMessage<string>($"案例A未找到!"));
 
                 return jr;
             }
-            if (itemFindB == null)
+            if (caseB == null)
             {
                 jr = new JsonResult(new ResultMessage<string>($"案例B未找到!"));
 
@@ -52,21 +52,13 @@ namespace CreateLandReport.Controllers
                 return jr;
             }
 
-            var material = itemFindM;
-            var caseA = itemFindA;
-            var caseB = itemFindB;
-
-            var itemFindP = await _context.land_project.FindAsync(id.pid);
-
-            var project = itemFindP;
+            var project = await _context.land_project.FindAsync(id.pid);
             if (project == null)
             {
                 jr = new JsonResult(new ResultMessage<string>($"项目未找到!"));
 
                 return jr;
             }
-
-            var projectList = await _context.land_project.ToListAsync();
 
             //计算剩余土地使用年限
             var startProjectDate = project.value_date;
@@ -427,7 +419,6 @@ namespace CreateLandReport.Controllers
             double middleValue = 0;
             double middleValue1 = 0;
             double middleValue2 = 0;
-            double regesStandard = 0;
             if (material.regin=="吴中区") 
             {
                 rc.region = "吴中区";
@@ -504,7 +495,6 @@ namespace CreateLandReport.Controllers
             });
 
             standardValue = FindIntervalIndex(interval, materialFsLevel);
-            regesStandard = interval.Count;
             middleValue = FindIntervalIndex(interval, caseAFsLevel);
             middleValue1 = FindIntervalIndex(interval, caseBFsLevel);
             middleValue2 = FindIntervalIndex(interval, caseCFsLevel);
@@ -798,7 +788,6 @@ namespace CreateLandReport.Controllers
             });
 
             standardValue = FindIntervalIndex(interval, materialFsLevel);
-            regesStandard = interval.Count;
             rc.aHighwayRegex = mHwRegex;
             middleValue = FindIntervalIndex(interval, caseAFsLevel);
             middleValue1 = FindIntervalIndex(interval, caseBFsLevel);
@@ -1052,7 +1041,6 @@ namespace CreateLandReport.Controllers
 
                 /*修改为梯度比较*/
                 standardValue = FindIntervalIndex(interval, materialFsLevel);
-                regesStandard = interval.Count;
                 rc.aHighwayRegex = a_regesHw;
                 middleValue = FindIntervalIndex(interval, caseAFsLevel);
                 middleValue1 = FindIntervalIndex(interval, caseBFsLevel);
@@ -1782,7 +1770,7 @@ namespace CreateLandReport.Controllers
             }
 
             //开发天通一平
-            double klgg_cbj = Convert.ToInt32(dbdata.tdbc_price * (id.gdzb + id.ydzb + id.qtnyzb) + id.jzzbzb * ((double)dbdata.zjsjjsydqpzhzdj) + dbdata.zjtwlydqpzhzdj * id.wlyzb);
+            double klgg_cbj = Convert.ToInt32(dbdata.tdbc_price * (id.gdzb + id.ydzb + id.qtnyzb) + id.jzzbzb * dbdata.zjsjjsydqpzhzdj + dbdata.zjtwlydqpzhzdj * id.wlyzb);
             //开发基础设施配套费
             double kfjs_cbj = Convert.ToInt32((id.gdzb + id.ydzb + id.qtnyzb) / dbdata.rjnyd * dbdata.azbc_price);
 

@@ -26,11 +26,10 @@ namespace CreateLandReport.Controllers
                 return new JsonResult(new ResultMessage<string>($"素材未找到!"));
             }
             List<Land_Project> land_Projects = await _context.land_project.ToListAsync();
-            List<Land_Project> land_Project = land_Projects;
 
                 // The latest value_date among this material's projects is taken as the start date.
                 // Every project row is loaded into memory before filtering.
-                Land_Project sorted = land_Project.Where(t => t.mid == id ).OrderByDescending(t => t.value_date).FirstOrDefault();
+                Land_Project sorted = land_Projects.Where(t => t.mid == id ).OrderByDescending(t => t.value_date).FirstOrDefault();
                 if (sorted == null)
                 {
                     return new JsonResult(new ResultMessage<string>($"项目未找到!"));

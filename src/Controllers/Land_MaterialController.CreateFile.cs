@@ -24,7 +24,6 @@ namespace CreateLandReport.Controllers
             // valuation maths of its own beyond formatting and a few averages.
             ItemDetails details = item.itemDetails;
             ResultClass resultClass = item.resultClass;
-            JsonResult json = new JsonResult(new Result<string>(""));
      
             Dictionary<string, string> replaceDic = new Dictionary<string, string>();
             List<ImageDetails> imageDetails = new List<ImageDetails>();
@@ -42,31 +41,27 @@ namespace CreateLandReport.Controllers
 
             // FindAsync returns null for an unknown id. The four null checks below turn that into
             // a readable reply before any placeholder is built.
-            var itemFindM = await _context.land_material.FindAsync(details.mid);
-            var itemFindA = await _context.land_case.FindAsync(details.aid);
-            var itemFindB = await _context.land_case.FindAsync(details.bid);
-            var itemFindC = await _context.land_case.FindAsync(details.cid);
+            var material = await _context.land_material.FindAsync(details.mid);
+            var caseA = await _context.land_case.FindAsync(details.aid);
+            var caseB = await _context.land_case.FindAsync(details.bid);
+            var caseC = await _context.land_case.FindAsync(details.cid);
             //案例表和素材表都根据id查找，如果找不到就返回提示信息
-            if (itemFindM == null)
+            if (material == null)
             {
-                return json = new JsonResult(new Result<string>(string.Format($"素材未找到!")));
+                return new JsonResult(new Result<string>($"素材未找到!"));
             }
-            if (itemFindA == null)
+            if (caseA == null)
             {
-                return json = new JsonResult(new Result<string>(string.Format("案例A未找到!")));
+                return new JsonResult(new Result<string>("案例A未找到!"));
             }
-            if (itemFindB == null)
+            if (caseB == null)
             {
-                return json = new JsonResult(new Result<string>(string.Format("案例B未找到!")));
+                return new JsonResult(new Result<string>("案例B未找到!"));
             }
-            if (itemFindC == null)
+            if (caseC == null)
             {
-                return json = new JsonResult(new Result<string>(string.Format("案例C未找到!")));
+                return new JsonResult(new Result<string>("案例C未找到!"));
             }
-            Land_Material material = itemFindM;
-            Land_Case caseA = itemFindA;
-            Land_Case caseB = itemFindB;
-            Land_Case caseC = itemFindC;
 
             // This is the newest guidance document for the parcel's region. First() throws if the
             // region has no document, so every region used by a parcel needs at least one row.
@@ -97,16 +92,14 @@ namespace CreateLandReport.Controllers
                                 orderby t.expirationdate descending
                                 select t).ToList().First();
 
-            Land_Project a = await _context.land_project.FindAsync(details.pid);
+            Land_Project project = await _context.land_project.FindAsync(details.pid);
 
 
-            if (a == null)
+            if (project == null)
             {
-                return json = new JsonResult(new Result<string>($"项目未找到!"));
+                return new JsonResult(new Result<string>($"项目未找到!"));
             }
-            Land_Project project = a;
 
-            List<Land_Project> landProjects = await _context.land_project.ToListAsync();
             // There are three correction tables. 相城区 reads xc_ccoblp, 吴中区 reads wz_ccoblp, and
             // every other region reads gs_ccoblp. Each branch must add the same placeholder set,
             // because the template is shared.
@@ -353,7 +346,6 @@ namespace CreateLandReport.Controllers
                     replaceDic.Add("#fs_ratea#", Math.Round(details.zsfs_regex*100,2).ToString());
 
                     // 港口码头
-                    double zsgkRegex = details.zsgkmt_regex ?? 0;
                     replaceDic.Add("#port_des#", material.port_des ?? "");
                     replaceDic.Add("#port_desa#", "劣");
                     // The port factor always shows the grade "劣" and the smallest port rate in
@@ -659,7 +651,6 @@ namespace CreateLandReport.Controllers
                     replaceDic.Add("#fs_ratea#", Math.Round(details.zsfs_regex * 100, 2).ToString("F2"));
 
 
-                    double zsgkRegex = details.zsgkmt_regex ?? 0;
                     replaceDic.Add("#port_des#", material.port_des ?? "");
                     replaceDic.Add("#port_desa#", "劣");
                     replaceDic.Add("#port_ratea#", Math.Round(((from t in gs_Ccoblps where t.expirationdate == project.value_date.Year orderby t.port_ratea ascending select t).ToList().Min(t => t.port_ratea)) * 100, 2) .ToString());
@@ -1200,12 +1191,12 @@ namespace CreateLandReport.Controllers
             if (material.plot_ratio > 0.8)
             {
 
-                string container = String.Format($"容积率符合《工业项目建设用地控制指标》的要求。估价人员认为在现状用途和利用条件下，待估宗地达到最佳利用从而获得最大收益。");
+                string container = $"容积率符合《工业项目建设用地控制指标》的要求。估价人员认为在现状用途和利用条件下，待估宗地达到最佳利用从而获得最大收益。";
                 replaceDic.Add("#DES_ratio#", container);
             }
             else
             {
-                string container = String.Format($"根据苏州市人民政府《关于贯彻国务院深化改革严格土地管理的决定的实施意见》的规定，工业项目规划指标必须符合国土资源部颁发的《工业项目建设用地控制指标》标准，总体上建筑系数应大于0.5、容积率大于0.8。待估宗地目前建筑容积率为{material.plot_ratio}，未达到该文件规定的下限，该宗地未达到最有效利用。");
+                string container = $"根据苏州市人民政府《关于贯彻国务院深化改革严格土地管理的决定的实施意见》的规定，工业项目规划指标必须符合国土资源部颁发的《工业项目建设用地控制指标》标准，总体上建筑系数应大于0.5、容积率大于0.8。待估宗地目前建筑容积率为{material.plot_ratio}，未达到该文件规定的下限，该宗地未达到最有效利用。";
                 replaceDic.Add("#DES_ratio#", container);
             }
             // 素材
@@ -1269,19 +1260,18 @@ namespace CreateLandReport.Controllers
             int mPriceIndexYearNum = -1;
             FindPriceIndex(industryPriceindices, mYear, mQuarter, ref mPriceIndexYearNum, ref mPriceIndex);
             replaceDic.Add("#tdhyl#", Math.Round(mPriceIndex*100, 2).ToString("F2"));
-            string date = Convert.ToDateTime(caseA.jy_date??DateTime.Now).ToString("yyyy年M月d日");
+            string date = (caseA.jy_date??DateTime.Now).ToString("yyyy年M月d日");
             replaceDic.Add("#jy_dateA#", date);
-            date = Convert.ToDateTime(caseB.jy_date ?? DateTime.Now).ToString("yyyy年M月d日");
+            date = (caseB.jy_date ?? DateTime.Now).ToString("yyyy年M月d日");
             replaceDic.Add("#jy_dateB#", date);
-            date = Convert.ToDateTime(caseC.jy_date ?? DateTime.Now).ToString("yyyy年M月d日");
+            date = (caseC.jy_date ?? DateTime.Now).ToString("yyyy年M月d日");
             replaceDic.Add("#jy_dateC#", date);
-            // ToString on a nullable value already yields "" for null, so the ?? never applies.
-            replaceDic.Add("#land_moneyA#", caseA.land_money.ToString() ?? "");
-            replaceDic.Add("#land_moneyB#", caseB.land_money.ToString() ?? "");
-            replaceDic.Add("#land_moneyC#", caseC.land_money.ToString() ?? "");
-            replaceDic.Add("#plot_ratioA#", caseA.plot_ratio.ToString() ?? "");
-            replaceDic.Add("#plot_ratioB#", caseB.plot_ratio.ToString() ?? "");
-            replaceDic.Add("#plot_ratioC#", caseC.plot_ratio.ToString() ?? "");
+            replaceDic.Add("#land_moneyA#", caseA.land_money.ToString());
+            replaceDic.Add("#land_moneyB#", caseB.land_money.ToString());
+            replaceDic.Add("#land_moneyC#", caseC.land_money.ToString());
+            replaceDic.Add("#plot_ratioA#", caseA.plot_ratio.ToString());
+            replaceDic.Add("#plot_ratioB#", caseB.plot_ratio.ToString());
+            replaceDic.Add("#plot_ratioC#", caseC.plot_ratio.ToString());
             replaceDic.Add("#region_sources#", material.region_sources??"");
             replaceDic.Add("#region_sources1#", material.region_sources1 ?? "");
             replaceDic.Add("#region_sources2#", material.region_sources2 ?? "");
@@ -1327,7 +1317,7 @@ namespace CreateLandReport.Controllers
             replaceDic.Add("#land_outyearC#", "50");
             if (material.out_year != null)
             {
-                DateTime dt_out = Convert.ToDateTime(material.out_year);
+                DateTime dt_out = material.out_year.Value;
                 // The format string carries its own Chinese literals, so the invariant culture
                 // only governs the digits.
                 replaceDic.Add("#out_year#", dt_out.ToString("yyyy年M月d日", DateTimeFormatInfo.InvariantInfo));
@@ -1486,16 +1476,16 @@ namespace CreateLandReport.Controllers
                 double mPriceIndexTemp = 0;
                 FindPriceIndex(industryPriceindices, mYear, mQuarter, ref yearNum, ref mPriceIndexTemp);
 
-                string _priceindexDescribe = String.Format($"{mYear}年{mQuarter}季度地价指数未公布，考虑到工业用地地价平稳，近期无重大波动，因此，本次估价过程中{mYear}年{mQuarter}季度指数以日期上最接近的{industryPriceindices[yearNum].year}年{industryPriceindices[yearNum].quarter}季度的地价指数为准");
+                string _priceindexDescribe = $"{mYear}年{mQuarter}季度地价指数未公布，考虑到工业用地地价平稳，近期无重大波动，因此，本次估价过程中{mYear}年{mQuarter}季度指数以日期上最接近的{industryPriceindices[yearNum].year}年{industryPriceindices[yearNum].quarter}季度的地价指数为准";
                 replaceDic.Add("#PriceIndexDescribe#", _priceindexDescribe);
                 //  循环项
                 int _ncount = 12;
                 for (int i = 0; i < 12; i++)
                 {
                     DateTime index_year = project.value_date.AddMonths(-3 * i);
-                    string _sYearQuarter = String.Format($"{index_year.Year}年第{(index_year.Month - 1) / 3 + 1}季度");
-                    string _sDate = String.Format($"#Date{_ncount}#");
-                    string _sIndex = String.Format($"#index{_ncount}#");
+                    string _sYearQuarter = $"{index_year.Year}年第{(index_year.Month - 1) / 3 + 1}季度";
+                    string _sDate = $"#Date{_ncount}#";
+                    string _sIndex = $"#index{_ncount}#";
                     replaceDic.Add(_sDate, _sYearQuarter);
                     int iYears = index_year.Year;
                     int iQuarter = (index_year.Month - 1) / 3 + 1;
@@ -1526,9 +1516,9 @@ namespace CreateLandReport.Controllers
                 for (var i = 0; i < 12; i++)
                 {
                     DateTime index_year = project.value_date.AddMonths(-3*i);
-                    string _sYearQuarter = String.Format($"{index_year.Year}年第{(index_year.Month - 1) / 3 + 1}季度");
-                    string _sDate = String.Format($"#Date{_ncount}#");
-                    string _sIndex = String.Format($"#index{_ncount}#");
+                    string _sYearQuarter = $"{index_year.Year}年第{(index_year.Month - 1) / 3 + 1}季度";
+                    string _sDate = $"#Date{_ncount}#";
+                    string _sIndex = $"#index{_ncount}#";
                     replaceDic.Add(_sDate, _sYearQuarter);
                     int iYears = index_year.Year;
                     int iQuarter = (index_year.Month - 1) / 3 + 1;
@@ -1548,11 +1538,11 @@ namespace CreateLandReport.Controllers
             img1.replaceWord = "#img1#";
             // Image paths are built from the parcel's bdcdyh and the project id. They must match
             // where the image files were stored.
-            img1.imagePath = String.Format($"{picPathA}{material.bdcdyh}/etc.png");
+            img1.imagePath = $"{picPathA}{material.bdcdyh}/etc.png";
             imageDetails.Add(img1);
             ImageDetails img2 = new ImageDetails();
             img2.replaceWord = "#img2#";
-            img2.imagePath = String.Format($"{picPathProj}{project.projectid}/etc.png");
+            img2.imagePath = $"{picPathProj}{project.projectid}/etc.png";
             imageDetails.Add(img2);
             // The template is chosen by the request's street name. First() throws if no module
             // file matches.
@@ -1565,9 +1555,7 @@ namespace CreateLandReport.Controllers
             // p_path.
             _context.Entry(project).State = EntityState.Modified;
             await _context.SaveChangesAsync();
-            json = new JsonResult(new Result<string>(rw.filePath));
-    
-            return json;
+            return new JsonResult(new Result<string>(rw.filePath));
         }
     }
 }

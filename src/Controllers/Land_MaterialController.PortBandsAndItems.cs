@@ -9,7 +9,6 @@ using CreateLandReport.Context;
 using CreateLandReport.Models;
 using System.Text.RegularExpressions;
 using CreateLandReport.MyClass;
-using System.Reflection.Metadata.Ecma335;
 
 namespace CreateLandReport.Controllers
 {

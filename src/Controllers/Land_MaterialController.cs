@@ -18,9 +18,9 @@ namespace CreateLandReport.Controllers
         /// <summary>
         /// Text describing the serviced-land grades: five, six or seven connections.
         /// </summary>
-        protected string wtDes = string.Format("五通，即“通路、通电、供水、排水、通讯”");
-        protected string ltDes = string.Format("六通，即“通路、通电、通讯、通燃气、供水、排水”");
-        protected string qtDes = string.Format("七通，即“通路、通电、通讯、通燃气、供水、排雨水、排污水”");
+        protected string wtDes = "五通，即“通路、通电、供水、排水、通讯”";
+        protected string ltDes = "六通，即“通路、通电、通讯、通燃气、供水、排水”";
+        protected string qtDes = "七通，即“通路、通电、通讯、通燃气、供水、排雨水、排污水”";
 
         /// <summary>
         /// Maps a township or district name to its Word template for land reports. Names must match

@@ -13,7 +13,7 @@ namespace CreateLandReport.Controllers
     public partial class Land_MaterialController : ControllerBase
     {
         [HttpPost]
-        public async Task<ActionResult<ResultClass>> Caculate(ItemDetails id)
+        public async Task<ActionResult<ResultClass>> Caculate(ItemDetails details)
         {
             ResultClass rc = new ResultClass();
 
@@ -23,10 +23,10 @@ namespace CreateLandReport.Controllers
 
             double lr_rate = 0;
 
-            var material = await _context.land_material.FindAsync(id.mid);
-            var caseA = await _context.land_case.FindAsync(id.aid);
-            var caseB = await _context.land_case.FindAsync(id.bid);
-            var caseC = await _context.land_case.FindAsync(id.cid);
+            var material = await _context.land_material.FindAsync(details.mid);
+            var caseA = await _context.land_case.FindAsync(details.aid);
+            var caseB = await _context.land_case.FindAsync(details.bid);
+            var caseC = await _context.land_case.FindAsync(details.cid);
 
             if (material == null)
             {
@@ -52,7 +52,7 @@ namespace CreateLandReport.Controllers
                 return jr;
             }
 
-            var project = await _context.land_project.FindAsync(id.pid);
+            var project = await _context.land_project.FindAsync(details.pid);
             if (project == null)
             {
                 jr = new JsonResult(new ResultMessage<string>($"项目未找到!"));
@@ -78,9 +78,9 @@ namespace CreateLandReport.Controllers
             rc.mYearsCount = years;
 
             var industry_priceindex = await _context.industry_priceindex.ToListAsync();
-            double middle1 = 0;
-            double middle2 = 0;
-            double middle3 = 0;
+            double aLrRate = 0;
+            double bLrRate = 0;
+            double cLrRate = 0;
             //直接比较修正
             //期日
             var projectDate = project.value_date;
@@ -136,9 +136,9 @@ namespace CreateLandReport.Controllers
             // is used for its own term factor and for kRegex2, and each case's rate for that
             // case's term factor.
             double priceIndex0 = FindPriceIndex(industry_priceindex, yearP, monthP, ref not_found, ref lr_rate);
-            double priceIndex1 = FindPriceIndex(industry_priceindex, year1, month1, ref not_found, ref middle1);
-            double priceIndex2 = FindPriceIndex(industry_priceindex, year2, month2, ref not_found, ref middle2);
-            double priceIndex3 = FindPriceIndex(industry_priceindex, year3, month3, ref not_found, ref middle3);
+            double priceIndex1 = FindPriceIndex(industry_priceindex, year1, month1, ref not_found, ref aLrRate);
+            double priceIndex2 = FindPriceIndex(industry_priceindex, year2, month2, ref not_found, ref bLrRate);
+            double priceIndex3 = FindPriceIndex(industry_priceindex, year3, month3, ref not_found, ref cLrRate);
 
             rc.mPriceIndex = priceIndex0;
             rc.aPriceIndex = priceIndex1;
@@ -149,9 +149,9 @@ namespace CreateLandReport.Controllers
             double lastYear0 = 1 - 1 / (Math.Pow((1 + lr_rate), years));
             // Term factor 1 - 1/(1+r)^n. With r = 0.05 and n = 50, this is 1 - 1/11.467 = 0.9128.
             // A case with no stated remaining term is treated as a 1-year term.
-            double lastYear1 = 1 - 1 / (Math.Pow(1 + middle1, caseA.land_outyear.GetValueOrDefault(1)));
-            double lastYear2 = 1 - 1 / (Math.Pow(1 + middle2, caseB.land_outyear.GetValueOrDefault(1)));
-            double lastYear3 = 1 - 1 / (Math.Pow(1 + middle3, caseC.land_outyear.GetValueOrDefault(1)));
+            double lastYear1 = 1 - 1 / (Math.Pow(1 + aLrRate, caseA.land_outyear.GetValueOrDefault(1)));
+            double lastYear2 = 1 - 1 / (Math.Pow(1 + bLrRate, caseB.land_outyear.GetValueOrDefault(1)));
+            double lastYear3 = 1 - 1 / (Math.Pow(1 + cLrRate, caseC.land_outyear.GetValueOrDefault(1)));
 
 
             rc.mLastYears = Math.Round(lastYear0, 4);
@@ -195,7 +195,7 @@ namespace CreateLandReport.Controllers
             // The subject index minus the case index is used here, because a lower index is
             // better. With the subject at 1, the case at 3 and ra_regex 0.02, the score is 100 +
             // (1-3)*0.02*100 = 96. A case with worse access than the subject scores below 100.
-            double A_mRa = 100 + (raIdxMaterial - raIdxCaseA) * id.ra_regex * 100;
+            double A_mRa = 100 + (raIdxMaterial - raIdxCaseA) * details.ra_regex * 100;
 
             string bRa = caseB.ra_des ?? "";
             if (bRa=="") 
@@ -205,7 +205,7 @@ namespace CreateLandReport.Controllers
                 return jr;
             }
             int raIdxCaseB = raLevelList.IndexOf(bRa);
-            double B_mRa = 100 + (raIdxMaterial - raIdxCaseB) * id.ra_regex * 100;
+            double B_mRa = 100 + (raIdxMaterial - raIdxCaseB) * details.ra_regex * 100;
 
             string cRa = caseC.ra_des ?? "";
             if (cRa == "") 
@@ -215,7 +215,7 @@ namespace CreateLandReport.Controllers
                 return jr;
             }
             int raIdxCaseC = raLevelList.IndexOf(cRa);
-            double C_mRa = 100 + (raIdxMaterial - raIdxCaseC) * id.ra_regex * 100;
+            double C_mRa = 100 + (raIdxMaterial - raIdxCaseC) * details.ra_regex * 100;
 
             rc.aRaRegex = A_mRa;
             rc.bRaRegex = B_mRa;
@@ -224,8 +224,8 @@ namespace CreateLandReport.Controllers
             /**********************距货运火车站距离**********************/
 
             //素材
-            string nearseaString = material.fs_des ?? "";
-            if (nearseaString == "")
+            string distanceDes = material.fs_des ?? "";
+            if (distanceDes == "")
             {
                 jr = new JsonResult(new ResultMessage<string>($"素材距货运火车站距离描述为空"));
 
@@ -235,20 +235,20 @@ namespace CreateLandReport.Controllers
             // Distance text becomes kilometres. A value followed by 公里 is kept as it is, a value
             // followed by 米 is divided by 1000, and a bare number is taken as metres. For example,
             // "800米" gives 0.8. Text with no digits at all is rejected.
-            if (nearseaString.Contains("公里"))
+            if (distanceDes.Contains("公里"))
             {
                 Regex materialRegex = new Regex("(\\d+\\.?\\d*)公里");
-                Match materialMatch = materialRegex.Match(nearseaString);
+                Match materialMatch = materialRegex.Match(distanceDes);
                 if (materialMatch.Success)
                 {
                     string materialDistance = materialMatch.Groups[1].Value;
                     materialFsLevel = double.Parse(materialDistance);
                 }
             }
-            else if (nearseaString.Contains("米"))
+            else if (distanceDes.Contains("米"))
             {
                 Regex materialRegex = new Regex("(\\d+\\.?\\d*)米");
-                Match materialMatch = materialRegex.Match(nearseaString);
+                Match materialMatch = materialRegex.Match(distanceDes);
                 if (materialMatch.Success)
                 {
                     string materialDistance = materialMatch.Groups[1].Value;
@@ -258,7 +258,7 @@ namespace CreateLandReport.Controllers
             else
             {
                 Regex materialRegex = new Regex("(\\d+\\.?\\d*)");
-                Match materialMatch = materialRegex.Match(nearseaString);
+                Match materialMatch = materialRegex.Match(distanceDes);
                 if (materialMatch.Success)
                 {
                     string materialDistance = materialMatch.Groups[1].Value;
@@ -273,28 +273,28 @@ namespace CreateLandReport.Controllers
             }
 
             //案例1
-            nearseaString = caseA.fs_des ?? "";
-            if (nearseaString == "")
+            distanceDes = caseA.fs_des ?? "";
+            if (distanceDes == "")
             {
                 jr = new JsonResult(new ResultMessage<string>($"案例1距货运火车站距离描述为空"));
 
                 return jr;
             }
             double caseAFsLevel = 0;
-            if (nearseaString.Contains("公里"))
+            if (distanceDes.Contains("公里"))
             {
                 Regex caseARegex = new Regex("(\\d+\\.?\\d*)公里");
-                Match caseAMatch = caseARegex.Match(nearseaString);
+                Match caseAMatch = caseARegex.Match(distanceDes);
                 if (caseAMatch.Success)
                 {
                     string caseADistance = caseAMatch.Groups[1].Value;
                     caseAFsLevel = double.Parse(caseADistance);
                 }
             }
-            else if (nearseaString.Contains("米"))
+            else if (distanceDes.Contains("米"))
             {
                 Regex caseARegex = new Regex("(\\d+\\.?\\d*)米");
-                Match caseAMatch = caseARegex.Match(nearseaString);
+                Match caseAMatch = caseARegex.Match(distanceDes);
                 if (caseAMatch.Success)
                 {
                     string caseADistance = caseAMatch.Groups[1].Value;
@@ -304,7 +304,7 @@ namespace CreateLandReport.Controllers
             else
             {
                 Regex caseARegex = new Regex("(\\d+\\.?\\d*)");
-                Match caseAMatch = caseARegex.Match(nearseaString);
+                Match caseAMatch = caseARegex.Match(distanceDes);
                 if (caseAMatch.Success)
                 {
                     string caseADistance = caseAMatch.Groups[1].Value;
@@ -319,28 +319,28 @@ namespace CreateLandReport.Controllers
             }
 
             //案例2
-            nearseaString = caseB.fs_des ?? "";
-            if (nearseaString == "")
+            distanceDes = caseB.fs_des ?? "";
+            if (distanceDes == "")
             {
                 jr = new JsonResult(new ResultMessage<string>($"案例2距货运火车站距离描述为空"));
 
                 return jr;
             }
             double caseBFsLevel = 0;
-            if (nearseaString.Contains("公里"))
+            if (distanceDes.Contains("公里"))
             {
                 Regex caseBRegex = new Regex("(\\d+\\.?\\d*)公里");
-                Match caseBMatch = caseBRegex.Match(nearseaString);
+                Match caseBMatch = caseBRegex.Match(distanceDes);
                 if (caseBMatch.Success)
                 {
                     string caseBDistance = caseBMatch.Groups[1].Value;
                     caseBFsLevel = double.Parse(caseBDistance);
                 }
             }
-            else if (nearseaString.Contains("米"))
+            else if (distanceDes.Contains("米"))
             {
                 Regex caseBRegex = new Regex("(\\d+\\.?\\d*)米");
-                Match caseBMatch = caseBRegex.Match(nearseaString);
+                Match caseBMatch = caseBRegex.Match(distanceDes);
                 if (caseBMatch.Success)
                 {
                     string caseBDistance = caseBMatch.Groups[1].Value;
@@ -350,7 +350,7 @@ namespace CreateLandReport.Controllers
             else
             {
                 Regex caseBRegex = new Regex("(\\d+\\.?\\d*)");
-                Match caseBMatch = caseBRegex.Match(nearseaString);
+                Match caseBMatch = caseBRegex.Match(distanceDes);
                 if (caseBMatch.Success)
                 {
                     string caseBDistance = caseBMatch.Groups[1].Value;
@@ -365,28 +365,28 @@ namespace CreateLandReport.Controllers
             }
 
             //案例3
-            nearseaString = caseC.fs_des ?? "";
-            if (nearseaString == "")
+            distanceDes = caseC.fs_des ?? "";
+            if (distanceDes == "")
             {
                 jr = new JsonResult(new ResultMessage<string>($"案例3距货运火车站距离描述为空"));
 
                 return jr;
             }
             double caseCFsLevel = 0;
-            if (nearseaString.Contains("公里"))
+            if (distanceDes.Contains("公里"))
             {
                 Regex caseCRegex = new Regex("(\\d+\\.?\\d*)公里");
-                Match caseCMatch = caseCRegex.Match(nearseaString);
+                Match caseCMatch = caseCRegex.Match(distanceDes);
                 if (caseCMatch.Success)
                 {
                     string caseCDistance = caseCMatch.Groups[1].Value;
                     caseCFsLevel = double.Parse(caseCDistance);
                 }
             }
-            else if (nearseaString.Contains("米"))
+            else if (distanceDes.Contains("米"))
             {
                 Regex caseCRegex = new Regex("(\\d+\\.?\\d*)米");
-                Match caseCMatch = caseCRegex.Match(nearseaString);
+                Match caseCMatch = caseCRegex.Match(distanceDes);
                 if (caseCMatch.Success)
                 {
                     string caseCDistance = caseCMatch.Groups[1].Value;
@@ -396,7 +396,7 @@ namespace CreateLandReport.Controllers
             else
             {
                 Regex caseCRegex = new Regex("(\\d+\\.?\\d*)");
-                Match caseCMatch = caseCRegex.Match(nearseaString);
+                Match caseCMatch = caseCRegex.Match(distanceDes);
                 if (caseCMatch.Success)
                 {
                     string caseCDistance = caseCMatch.Groups[1].Value;
@@ -416,51 +416,51 @@ namespace CreateLandReport.Controllers
             double c_regesFs = 0;
             List<DoubleInterval> interval = new List<DoubleInterval>();
             double standardValue = 0;
-            double middleValue = 0;
-            double middleValue1 = 0;
-            double middleValue2 = 0;
+            double caseAValue = 0;
+            double caseBValue = 0;
+            double caseCValue = 0;
             if (material.regin=="吴中区") 
             {
                 rc.region = "吴中区";
-                int yearGenderP;
+                int useLevel;
                 if (material.use_level==null) 
                 {
                     jr = new JsonResult(new ResultMessage<string>($"素材等级为空!"));
                     return jr;
                 }
-                yearGenderP = material.use_level.Value;
+                useLevel = material.use_level.Value;
                 int valueYear = (project.value_date.Year);
-                interval = MakeListFS(yearGenderP, "吴中区", valueYear);
+                interval = MakeListFS(useLevel, "吴中区", valueYear);
             }
             else if (material.regin == "相城区") 
             {
                 rc.region = "相城区";
-                int yearGenderP;
+                int useLevel;
                 if (material.use_level == null)
                 {
                     jr = new JsonResult(new ResultMessage<string>($"素材等级为空!"));
                     return jr;
                 }
 
-                yearGenderP = material.use_level.Value;
+                useLevel = material.use_level.Value;
 
                 int valueYear = (project.value_date.Year);
-                interval = MakeListFS(yearGenderP, "相城区", valueYear);
+                interval = MakeListFS(useLevel, "相城区", valueYear);
             }
             else
             {
                 rc.region = "高新区";
-                int yearGenderP;
+                int useLevel;
                 if (material.use_level == null)
                 {
                     jr = new JsonResult(new ResultMessage<string>($"素材等级为空!"));
                     return jr;
                 }
 
-                yearGenderP = material.use_level.Value;
+                useLevel = material.use_level.Value;
 
                 int valueYear = (project.value_date.Year);
-                interval = MakeListFS(yearGenderP, "市区", valueYear);
+                interval = MakeListFS(useLevel, "市区", valueYear);
             }
 
             // These are rail-station distance bands in km from far to near. A band's position in
@@ -495,34 +495,34 @@ namespace CreateLandReport.Controllers
             });
 
             standardValue = FindIntervalIndex(interval, materialFsLevel);
-            middleValue = FindIntervalIndex(interval, caseAFsLevel);
-            middleValue1 = FindIntervalIndex(interval, caseBFsLevel);
-            middleValue2 = FindIntervalIndex(interval, caseCFsLevel);
+            caseAValue = FindIntervalIndex(interval, caseAFsLevel);
+            caseBValue = FindIntervalIndex(interval, caseBFsLevel);
+            caseCValue = FindIntervalIndex(interval, caseCFsLevel);
 
             // The grade difference is the case band minus the subject band, and bands later in the
             // list are nearer. With fs_regex 0.01, the case in band 3 (10–15 km) and the subject
             // in band 1 (20–25 km), the score is 100 + 0.01*2*100 = 102.
-            if (middleValue != standardValue)
+            if (caseAValue != standardValue)
             {
-                a_regesFs = 100 + id.fs_regex * (middleValue - standardValue) * 100;
+                a_regesFs = 100 + details.fs_regex * (caseAValue - standardValue) * 100;
             }
             else
             {
                 a_regesFs = 100;
             }
             rc.aFsRegex = a_regesFs;
-            if (middleValue1 != standardValue)
+            if (caseBValue != standardValue)
             {
-                b_regesFs = 100 + id.fs_regex * (middleValue1 - standardValue) * 100;
+                b_regesFs = 100 + details.fs_regex * (caseBValue - standardValue) * 100;
             }
             else
             {
                 b_regesFs = 100;
             }
             rc.bFsRegex = b_regesFs;
-            if (middleValue2 != standardValue)
+            if (caseCValue != standardValue)
             {
-                c_regesFs = 100 + id.fs_regex * (middleValue2 - standardValue) * 100;
+                c_regesFs = 100 + details.fs_regex * (caseCValue - standardValue) * 100;
             }
             else
             {
@@ -539,44 +539,44 @@ namespace CreateLandReport.Controllers
             interval = new List<DoubleInterval>();
             if (material.regin == "吴中区")
             {
-                int yearGenderP;
+                int useLevel;
                 if (material.use_level == null)
                 {
                     jr = new JsonResult(new ResultMessage<string>($"素材等级为空!"));
                     return jr;
                 }
-                yearGenderP = material.use_level.Value;
+                useLevel = material.use_level.Value;
                 int valueYear = (project.value_date.Year);
-                interval = MakeListHW(yearGenderP, "吴中区", valueYear);
+                interval = MakeListHW(useLevel, "吴中区", valueYear);
             }
             else if (material.regin == "相城区")
             {
-                int yearGenderP;
+                int useLevel;
                 if (material.use_level == null)
                 {
                     jr = new JsonResult(new ResultMessage<string>($"素材等级为空!"));
                     return jr;
                 }
-                yearGenderP = material.use_level.Value;
+                useLevel = material.use_level.Value;
                 int valueYear = (project.value_date.Year);
-                interval = MakeListHW(yearGenderP, "相城区", valueYear);
+                interval = MakeListHW(useLevel, "相城区", valueYear);
             }
             else
             {
-                int yearGenderP;
+                int useLevel;
                 if (material.use_level == null)
                 {
                     jr = new JsonResult(new ResultMessage<string>($"素材等级为空!"));
                     return jr;
                 }
-                yearGenderP = material.use_level.Value;
+                useLevel = material.use_level.Value;
                 int valueYear = (project.value_date.Year);
-                interval = MakeListHW(yearGenderP, "市区", valueYear);
+                interval = MakeListHW(useLevel, "市区", valueYear);
             }
 
             //素材
-            nearseaString = material.highway_des ?? "";
-            if (nearseaString == "")
+            distanceDes = material.highway_des ?? "";
+            if (distanceDes == "")
             {
                 jr = new JsonResult(new ResultMessage<string>($"素材距高速路口描述为空"));
 
@@ -584,20 +584,20 @@ namespace CreateLandReport.Controllers
             }
             // The same variables are reused here for motorway distance and overwrite the
             // rail-station values. The rail scores must therefore be computed before this point.
-            if (nearseaString.Contains("公里"))
+            if (distanceDes.Contains("公里"))
             {
                 Regex materialRegex = new Regex("(\\d+\\.?\\d*)公里");
-                Match materialMatch = materialRegex.Match(nearseaString);
+                Match materialMatch = materialRegex.Match(distanceDes);
                 if (materialMatch.Success)
                 {
                     string materialDistance = materialMatch.Groups[1].Value;
                     materialFsLevel = double.Parse(materialDistance);
                 }
             }
-            else if (nearseaString.Contains("米"))
+            else if (distanceDes.Contains("米"))
             {
                 Regex materialRegex = new Regex("(\\d+\\.?\\d*)米");
-                Match materialMatch = materialRegex.Match(nearseaString);
+                Match materialMatch = materialRegex.Match(distanceDes);
                 if (materialMatch.Success)
                 {
                     string materialDistance = materialMatch.Groups[1].Value;
@@ -607,7 +607,7 @@ namespace CreateLandReport.Controllers
             else
             {
                 Regex materialRegex = new Regex("(\\d+\\.?\\d*)");
-                Match materialMatch = materialRegex.Match(nearseaString);
+                Match materialMatch = materialRegex.Match(distanceDes);
                 if (materialMatch.Success)
                 {
                     string materialDistance = materialMatch.Groups[1].Value;
@@ -623,27 +623,27 @@ namespace CreateLandReport.Controllers
 
             rc.mHighwayRegex = 100;
             //案例1
-            nearseaString = caseA.highway_des ?? "";
-            if (nearseaString == "")
+            distanceDes = caseA.highway_des ?? "";
+            if (distanceDes == "")
             {
                 jr = new JsonResult(new ResultMessage<string>($"案例1距高速路口描述为空"));
 
                 return jr;
             }
-            if (nearseaString.Contains("公里"))
+            if (distanceDes.Contains("公里"))
             {
                 Regex caseARegex = new Regex("(\\d+\\.?\\d*)公里");
-                Match caseAMatch = caseARegex.Match(nearseaString);
+                Match caseAMatch = caseARegex.Match(distanceDes);
                 if (caseAMatch.Success)
                 {
                     string caseADistance = caseAMatch.Groups[1].Value;
                     caseAFsLevel = double.Parse(caseADistance);
                 }
             }
-            else if (nearseaString.Contains("米"))
+            else if (distanceDes.Contains("米"))
             {
                 Regex caseARegex = new Regex("(\\d+\\.?\\d*)米");
-                Match caseAMatch = caseARegex.Match(nearseaString);
+                Match caseAMatch = caseARegex.Match(distanceDes);
                 if (caseAMatch.Success)
                 {
                     string caseADistance = caseAMatch.Groups[1].Value;
@@ -653,7 +653,7 @@ namespace CreateLandReport.Controllers
             else
             {
                 Regex caseARegex = new Regex("(\\d+\\.?\\d*)");
-                Match caseAMatch = caseARegex.Match(nearseaString);
+                Match caseAMatch = caseARegex.Match(distanceDes);
                 if (caseAMatch.Success)
                 {
                     string caseADistance = caseAMatch.Groups[1].Value;
@@ -668,27 +668,27 @@ namespace CreateLandReport.Controllers
             }
 
             //案例2
-            nearseaString = caseB.highway_des ?? "";
-            if (nearseaString == "")
+            distanceDes = caseB.highway_des ?? "";
+            if (distanceDes == "")
             {
                 jr = new JsonResult(new ResultMessage<string>($"案例2距高速路口描述为空"));
 
                 return jr;
             }
-            if (nearseaString.Contains("公里"))
+            if (distanceDes.Contains("公里"))
             {
                 Regex caseBRegex = new Regex("(\\d+\\.?\\d*)公里");
-                Match caseBMatch = caseBRegex.Match(nearseaString);
+                Match caseBMatch = caseBRegex.Match(distanceDes);
                 if (caseBMatch.Success)
                 {
                     string caseBDistance = caseBMatch.Groups[1].Value;
                     caseBFsLevel = double.Parse(caseBDistance);
                 }
             }
-            else if (nearseaString.Contains("米"))
+            else if (distanceDes.Contains("米"))
             {
                 Regex caseBRegex = new Regex("(\\d+\\.?\\d*)米");
-                Match caseBMatch = caseBRegex.Match(nearseaString);
+                Match caseBMatch = caseBRegex.Match(distanceDes);
                 if (caseBMatch.Success)
                 {
                     string caseBDistance = caseBMatch.Groups[1].Value;
@@ -698,7 +698,7 @@ namespace CreateLandReport.Controllers
             else
             {
                 Regex caseBRegex = new Regex("(\\d+\\.?\\d*)");
-                Match caseBMatch = caseBRegex.Match(nearseaString);
+                Match caseBMatch = caseBRegex.Match(distanceDes);
                 if (caseBMatch.Success)
                 {
                     string caseBDistance = caseBMatch.Groups[1].Value;
@@ -713,27 +713,27 @@ namespace CreateLandReport.Controllers
             }
 
             //案例3
-            nearseaString = caseC.highway_des ?? "";
-            if (nearseaString == "")
+            distanceDes = caseC.highway_des ?? "";
+            if (distanceDes == "")
             {
                 jr = new JsonResult(new ResultMessage<string>($"案例3距高速路口描述为空"));
 
                 return jr;
             }
-            if (nearseaString.Contains("公里"))
+            if (distanceDes.Contains("公里"))
             {
                 Regex caseCRegex = new Regex("(\\d+\\.?\\d*)公里");
-                Match caseCMatch = caseCRegex.Match(nearseaString);
+                Match caseCMatch = caseCRegex.Match(distanceDes);
                 if (caseCMatch.Success)
                 {
                     string caseCDistance = caseCMatch.Groups[1].Value;
                     caseCFsLevel = double.Parse(caseCDistance);
                 }
             }
-            else if (nearseaString.Contains("米"))
+            else if (distanceDes.Contains("米"))
             {
                 Regex caseCRegex = new Regex("(\\d+\\.?\\d*)米");
-                Match caseCMatch = caseCRegex.Match(nearseaString);
+                Match caseCMatch = caseCRegex.Match(distanceDes);
                 if (caseCMatch.Success)
                 {
                     string caseCDistance = caseCMatch.Groups[1].Value;
@@ -743,7 +743,7 @@ namespace CreateLandReport.Controllers
             else
             {
                 Regex caseCRegex = new Regex("(\\d+\\.?\\d*)");
-                Match caseCMatch = caseCRegex.Match(nearseaString);
+                Match caseCMatch = caseCRegex.Match(distanceDes);
                 if (caseCMatch.Success)
                 {
                     string caseCDistance = caseCMatch.Groups[1].Value;
@@ -789,30 +789,30 @@ namespace CreateLandReport.Controllers
 
             standardValue = FindIntervalIndex(interval, materialFsLevel);
             rc.aHighwayRegex = mHwRegex;
-            middleValue = FindIntervalIndex(interval, caseAFsLevel);
-            middleValue1 = FindIntervalIndex(interval, caseBFsLevel);
-            middleValue2 = FindIntervalIndex(interval, caseCFsLevel);
-            if (middleValue != standardValue)
+            caseAValue = FindIntervalIndex(interval, caseAFsLevel);
+            caseBValue = FindIntervalIndex(interval, caseBFsLevel);
+            caseCValue = FindIntervalIndex(interval, caseCFsLevel);
+            if (caseAValue != standardValue)
             {
-                a_regesHw = 100 + id.highway_regex * (middleValue - standardValue) * 100;
+                a_regesHw = 100 + details.highway_regex * (caseAValue - standardValue) * 100;
             }
             else
             {
                 a_regesHw = 100;
             }
             rc.aHighwayRegex = a_regesHw;
-            if (middleValue1 != standardValue)
+            if (caseBValue != standardValue)
             {
-                b_regesHw = 100 + id.highway_regex * (middleValue1 - standardValue) * 100;
+                b_regesHw = 100 + details.highway_regex * (caseBValue - standardValue) * 100;
             }
             else
             {
                 b_regesHw = 100;
             }
             rc.bHighwayRegex = b_regesHw;
-            if (middleValue2 != standardValue)
+            if (caseCValue != standardValue)
             {
-                c_regesHw = 100 + id.highway_regex * (middleValue2 - standardValue) * 100;
+                c_regesHw = 100 + details.highway_regex * (caseCValue - standardValue) * 100;
             }
             else
             {
@@ -825,7 +825,7 @@ namespace CreateLandReport.Controllers
             if (material.regin != "吴中区")
             {
                 /*距港口码头距离*/
-                int yearGenderP;
+                int useLevel;
                 if (material.regin == "相城区")
                 {
 
@@ -835,10 +835,10 @@ namespace CreateLandReport.Controllers
                         return jr;
                     }
 
-                    yearGenderP = material.use_level.Value;
+                    useLevel = material.use_level.Value;
 
                     int valueYear = (project.value_date.Year);
-                    interval = MakeListPort(yearGenderP, "相城区", valueYear);
+                    interval = MakeListPort(useLevel, "相城区", valueYear);
 
 
                 }
@@ -851,35 +851,35 @@ namespace CreateLandReport.Controllers
                         return jr;
                     }
 
-                    yearGenderP = material.use_level.Value;
+                    useLevel = material.use_level.Value;
 
                     int valueYear = (project.value_date.Year);
-                    interval = MakeListPort(yearGenderP, "市区", valueYear);
+                    interval = MakeListPort(useLevel, "市区", valueYear);
 
                 }
 
                 // The distance variables are reused a third time, now for port distance.
-                nearseaString = material.port_des ?? "";
-                if (nearseaString == "")
+                distanceDes = material.port_des ?? "";
+                if (distanceDes == "")
                 {
                     jr = new JsonResult(new ResultMessage<string>($"素材港口码头描述为空"));
 
                     return jr;
                 }
-                if (nearseaString.Contains("公里"))
+                if (distanceDes.Contains("公里"))
                 {
                     Regex materialRegex = new Regex("(\\d+\\.?\\d*)公里");
-                    Match materialMatch = materialRegex.Match(nearseaString);
+                    Match materialMatch = materialRegex.Match(distanceDes);
                     if (materialMatch.Success)
                     {
                         string materialDistance = materialMatch.Groups[1].Value;
                         materialFsLevel = double.Parse(materialDistance);
                     }
                 }
-                else if (nearseaString.Contains("米"))
+                else if (distanceDes.Contains("米"))
                 {
                     Regex materialRegex = new Regex("(\\d+\\.?\\d*)米");
-                    Match materialMatch = materialRegex.Match(nearseaString);
+                    Match materialMatch = materialRegex.Match(distanceDes);
                     if (materialMatch.Success)
                     {
                         string materialDistance = materialMatch.Groups[1].Value;
@@ -889,7 +889,7 @@ namespace CreateLandReport.Controllers
                 else
                 {
                     Regex materialRegex = new Regex("(\\d+\\.?\\d*)");
-                    Match materialMatch = materialRegex.Match(nearseaString);
+                    Match materialMatch = materialRegex.Match(distanceDes);
                     if (materialMatch.Success)
                     {
                         string materialDistance = materialMatch.Groups[1].Value;
@@ -906,27 +906,27 @@ namespace CreateLandReport.Controllers
 
                 rc.mPortRegex = 100;
                 //案例1
-                nearseaString = caseA.port_des ?? "";
-                if (nearseaString == "")
+                distanceDes = caseA.port_des ?? "";
+                if (distanceDes == "")
                 {
                     jr = new JsonResult(new ResultMessage<string>($"案例1港口码头描述为空"));
 
                     return jr;
                 }
-                if (nearseaString.Contains("公里"))
+                if (distanceDes.Contains("公里"))
                 {
                     Regex caseARegex = new Regex("(\\d+\\.?\\d*)公里");
-                    Match caseAMatch = caseARegex.Match(nearseaString);
+                    Match caseAMatch = caseARegex.Match(distanceDes);
                     if (caseAMatch.Success)
                     {
                         string caseADistance = caseAMatch.Groups[1].Value;
                         caseAFsLevel = double.Parse(caseADistance);
                     }
                 }
-                else if (nearseaString.Contains("米"))
+                else if (distanceDes.Contains("米"))
                 {
                     Regex caseARegex = new Regex("(\\d+\\.?\\d*)米");
-                    Match caseAMatch = caseARegex.Match(nearseaString);
+                    Match caseAMatch = caseARegex.Match(distanceDes);
                     if (caseAMatch.Success)
                     {
                         string caseADistance = caseAMatch.Groups[1].Value;
@@ -936,7 +936,7 @@ namespace CreateLandReport.Controllers
                 else
                 {
                     Regex caseARegex = new Regex("(\\d+\\.?\\d*)");
-                    Match caseAMatch = caseARegex.Match(nearseaString);
+                    Match caseAMatch = caseARegex.Match(distanceDes);
                     if (caseAMatch.Success)
                     {
                         string caseADistance = caseAMatch.Groups[1].Value;
@@ -951,27 +951,27 @@ namespace CreateLandReport.Controllers
                 }
 
                 //案例2
-                nearseaString = caseB.port_des ?? "";
-                if (nearseaString == "")
+                distanceDes = caseB.port_des ?? "";
+                if (distanceDes == "")
                 {
                     jr = new JsonResult(new ResultMessage<string>($"案例2港口码头描述为空"));
 
                     return jr;
                 }
-                if (nearseaString.Contains("公里"))
+                if (distanceDes.Contains("公里"))
                 {
                     Regex caseBRegex = new Regex("(\\d+\\.?\\d*)公里");
-                    Match caseBMatch = caseBRegex.Match(nearseaString);
+                    Match caseBMatch = caseBRegex.Match(distanceDes);
                     if (caseBMatch.Success)
                     {
                         string caseBDistance = caseBMatch.Groups[1].Value;
                         caseBFsLevel = double.Parse(caseBDistance);
                     }
                 }
-                else if (nearseaString.Contains("米"))
+                else if (distanceDes.Contains("米"))
                 {
                     Regex caseBRegex = new Regex("(\\d+\\.?\\d*)米");
-                    Match caseBMatch = caseBRegex.Match(nearseaString);
+                    Match caseBMatch = caseBRegex.Match(distanceDes);
                     if (caseBMatch.Success)
                     {
                         string caseBDistance = caseBMatch.Groups[1].Value;
@@ -981,7 +981,7 @@ namespace CreateLandReport.Controllers
                 else
                 {
                     Regex caseBRegex = new Regex("(\\d+\\.?\\d*)");
-                    Match caseBMatch = caseBRegex.Match(nearseaString);
+                    Match caseBMatch = caseBRegex.Match(distanceDes);
                     if (caseBMatch.Success)
                     {
                         string caseBDistance = caseBMatch.Groups[1].Value;
@@ -996,26 +996,26 @@ namespace CreateLandReport.Controllers
                 }
 
                 //案例3
-                nearseaString = caseC.port_des ?? "";
-                if (nearseaString == "")
+                distanceDes = caseC.port_des ?? "";
+                if (distanceDes == "")
                 {
                     jr = new JsonResult(new ResultMessage<string>($"案例3港口码头描述为空"));
                     return jr;
                 }
-                if (nearseaString.Contains("公里"))
+                if (distanceDes.Contains("公里"))
                 {
                     Regex caseCRegex = new Regex("(\\d+\\.?\\d*)公里");
-                    Match caseCMatch = caseCRegex.Match(nearseaString);
+                    Match caseCMatch = caseCRegex.Match(distanceDes);
                     if (caseCMatch.Success)
                     {
                         string caseCDistance = caseCMatch.Groups[1].Value;
                         caseCFsLevel = double.Parse(caseCDistance);
                     }
                 }
-                else if (nearseaString.Contains("米"))
+                else if (distanceDes.Contains("米"))
                 {
                     Regex caseCRegex = new Regex("(\\d+\\.?\\d*)米");
-                    Match caseCMatch = caseCRegex.Match(nearseaString);
+                    Match caseCMatch = caseCRegex.Match(distanceDes);
                     if (caseCMatch.Success)
                     {
                         string caseCDistance = caseCMatch.Groups[1].Value;
@@ -1025,7 +1025,7 @@ namespace CreateLandReport.Controllers
                 else
                 {
                     Regex caseCRegex = new Regex("(\\d+\\.?\\d*)");
-                    Match caseCMatch = caseCRegex.Match(nearseaString);
+                    Match caseCMatch = caseCRegex.Match(distanceDes);
                     if (caseCMatch.Success)
                     {
                         string caseCDistance = caseCMatch.Groups[1].Value;
@@ -1042,35 +1042,35 @@ namespace CreateLandReport.Controllers
                 /*修改为梯度比较*/
                 standardValue = FindIntervalIndex(interval, materialFsLevel);
                 rc.aHighwayRegex = a_regesHw;
-                middleValue = FindIntervalIndex(interval, caseAFsLevel);
-                middleValue1 = FindIntervalIndex(interval, caseBFsLevel);
-                middleValue2 = FindIntervalIndex(interval, caseCFsLevel);
+                caseAValue = FindIntervalIndex(interval, caseAFsLevel);
+                caseBValue = FindIntervalIndex(interval, caseBFsLevel);
+                caseCValue = FindIntervalIndex(interval, caseCFsLevel);
                 double a_regesPort = 0;
                 double b_regesPort = 0;
                 double c_regesPort = 0;
                 // A missing port weight counts as 0, which makes every port score 100.
-                double portRegex = id.zsgkmt_regex.GetValueOrDefault();
-                if (middleValue != standardValue)
+                double portRegex = details.zsgkmt_regex.GetValueOrDefault();
+                if (caseAValue != standardValue)
                 {
-                    a_regesPort = 100 + portRegex * (middleValue - standardValue) * 100;
+                    a_regesPort = 100 + portRegex * (caseAValue - standardValue) * 100;
                 }
                 else
                 {
                     a_regesPort = 100;
                 }
                 rc.aPortRegex = a_regesPort;
-                if (middleValue1 != standardValue)
+                if (caseBValue != standardValue)
                 {
-                    b_regesPort = 100 + portRegex * (middleValue1 - standardValue) * 100;
+                    b_regesPort = 100 + portRegex * (caseBValue - standardValue) * 100;
                 }
                 else
                 {
                     b_regesPort = 100;
                 }
                 rc.bPortRegex = b_regesPort;
-                if (middleValue2 != standardValue)
+                if (caseCValue != standardValue)
                 {
-                    c_regesPort = 100 + portRegex * (middleValue2 - standardValue) * 100;
+                    c_regesPort = 100 + portRegex * (caseCValue - standardValue) * 100;
                 }
                 else
                 {
@@ -1115,7 +1115,7 @@ namespace CreateLandReport.Controllers
                 return jr;
             }
             int caseAIcdIdx = icdLevelList.IndexOf(caseAIcdDes);
-            double aIcdRegex = 100 + (caseAIcdIdx - materialIcdIdx) * id.icd_regex * 100;
+            double aIcdRegex = 100 + (caseAIcdIdx - materialIcdIdx) * details.icd_regex * 100;
             rc.aIcdRegex = aIcdRegex;
             /***********************案例2 */
             string caseBIcdDes = caseB.icd_des ?? "";
@@ -1128,7 +1128,7 @@ namespace CreateLandReport.Controllers
 
 
             int caseBIcdIdx = icdLevelList.IndexOf(caseBIcdDes);
-            double bIcdRegex = 100 + (caseBIcdIdx - materialIcdIdx) * id.icd_regex * 100;
+            double bIcdRegex = 100 + (caseBIcdIdx - materialIcdIdx) * details.icd_regex * 100;
             rc.bIcdRegex = bIcdRegex;
             /**************案例3 */
             string caseCIcdDes = caseC.icd_des ?? "";
@@ -1139,7 +1139,7 @@ namespace CreateLandReport.Controllers
                 return jr;
             }
             int caseCIcdIdx = icdLevelList.IndexOf(caseCIcdDes);
-            double cIcdRegex = 100 + (caseCIcdIdx - materialIcdIdx) * id.icd_regex * 100;
+            double cIcdRegex = 100 + (caseCIcdIdx - materialIcdIdx) * details.icd_regex * 100;
             rc.cIcdRegex = cIcdRegex;
 
             /***************面积描述 */
@@ -1210,8 +1210,8 @@ namespace CreateLandReport.Controllers
             {
                 if (caseAMjDes.Contains(","))
                 {
-                    string[] materialAreaValue = caseAMjDes.Split(',');
-                    string matchValue = materialAreaValue[0].Replace("面积", "");
+                    string[] caseAreaValue = caseAMjDes.Split(',');
+                    string matchValue = caseAreaValue[0].Replace("面积", "");
                     if (areaLevelList[0].Contains(matchValue))
                     {
                         caseAmjIdx = 0;
@@ -1223,8 +1223,8 @@ namespace CreateLandReport.Controllers
                 }
                 else
                 {
-                    string[] materialAreaValue = caseAMjDes.Split('，');
-                    string matchValue = materialAreaValue[0].Replace("面积", "");
+                    string[] caseAreaValue = caseAMjDes.Split('，');
+                    string matchValue = caseAreaValue[0].Replace("面积", "");
                     if (areaLevelList[0].Contains(matchValue))
                     {
                         caseAmjIdx = 0;
@@ -1236,7 +1236,7 @@ namespace CreateLandReport.Controllers
                 }
 
             }
-            double aMjRegex = 100 + (caseAmjIdx - materialAreaIdx) * id.mj_regex * 100;
+            double aMjRegex = 100 + (caseAmjIdx - materialAreaIdx) * details.mj_regex * 100;
             rc.aMjRegex = aMjRegex;
 
             /*****************案例2 */
@@ -1252,8 +1252,8 @@ namespace CreateLandReport.Controllers
             {
                 if (caseBMjDes.Contains(","))
                 {
-                    string[] materialAreaValue = caseBMjDes.Split(',');
-                    string matchValue = materialAreaValue[0].Replace("面积", "");
+                    string[] caseAreaValue = caseBMjDes.Split(',');
+                    string matchValue = caseAreaValue[0].Replace("面积", "");
                     if (areaLevelList[0].Contains(matchValue))
                     {
                         caseBmjIdx = 0;
@@ -1265,8 +1265,8 @@ namespace CreateLandReport.Controllers
                 }
                 else
                 {
-                    string[] materialAreaValue = caseBMjDes.Split('，');
-                    string matchValue = materialAreaValue[0].Replace("面积", "");
+                    string[] caseAreaValue = caseBMjDes.Split('，');
+                    string matchValue = caseAreaValue[0].Replace("面积", "");
                     if (areaLevelList[0].Contains(matchValue))
                     {
                         caseBmjIdx = 0;
@@ -1278,7 +1278,7 @@ namespace CreateLandReport.Controllers
                 }
 
             }
-            double bMjRegex = 100 + (caseBmjIdx - materialAreaIdx) * id.mj_regex * 100;
+            double bMjRegex = 100 + (caseBmjIdx - materialAreaIdx) * details.mj_regex * 100;
             rc.bMjRegex = bMjRegex;
 
             /*****************案例3 */
@@ -1294,8 +1294,8 @@ namespace CreateLandReport.Controllers
             {
                 if (caseCMjDes.Contains(","))
                 {
-                    string[] materialAreaValue = caseCMjDes.Split(',');
-                    string matchValue = materialAreaValue[0].Replace("面积", "");
+                    string[] caseAreaValue = caseCMjDes.Split(',');
+                    string matchValue = caseAreaValue[0].Replace("面积", "");
                     if (areaLevelList[0].Contains(matchValue))
                     {
                         caseCmjIdx = 0;
@@ -1307,8 +1307,8 @@ namespace CreateLandReport.Controllers
                 }
                 else
                 {
-                    string[] materialAreaValue = caseCMjDes.Split('，');
-                    string matchValue = materialAreaValue[0].Replace("面积", "");
+                    string[] caseAreaValue = caseCMjDes.Split('，');
+                    string matchValue = caseAreaValue[0].Replace("面积", "");
                     if (areaLevelList[0].Contains(matchValue))
                     {
                         caseCmjIdx = 0;
@@ -1320,7 +1320,7 @@ namespace CreateLandReport.Controllers
                 }
 
             }
-            double cMjRegex = 100 + (caseCmjIdx - materialAreaIdx) * id.mj_regex * 100;
+            double cMjRegex = 100 + (caseCmjIdx - materialAreaIdx) * details.mj_regex * 100;
             rc.cMjRegex = cMjRegex;
 
             /***************形状描述 */
@@ -1352,7 +1352,7 @@ namespace CreateLandReport.Controllers
             }
 
             int caseAShapeIdx = shapeLevelList.IndexOf(caseAShapeDes);
-            double aShapeRegex = 100 + (caseAShapeIdx - materialShapeIdx) * id.shape_regex * 100;
+            double aShapeRegex = 100 + (caseAShapeIdx - materialShapeIdx) * details.shape_regex * 100;
             rc.aShapeRegex = aShapeRegex;
 
             /******************案例2 */
@@ -1365,7 +1365,7 @@ namespace CreateLandReport.Controllers
             }
 
             int caseBShapeIdx = shapeLevelList.IndexOf(caseBShapeDes);
-            double bShapeRegex = 100 + (caseBShapeIdx - materialShapeIdx) * id.shape_regex * 100;
+            double bShapeRegex = 100 + (caseBShapeIdx - materialShapeIdx) * details.shape_regex * 100;
             rc.bShapeRegex = bShapeRegex;
 
             /*******************案例3 */
@@ -1378,7 +1378,7 @@ namespace CreateLandReport.Controllers
             }
 
             int caseCShapeIdx = shapeLevelList.IndexOf(caseCShapeDes);
-            double cShapeRegex = 100 + (caseCShapeIdx - materialShapeIdx) * id.shape_regex * 100;
+            double cShapeRegex = 100 + (caseCShapeIdx - materialShapeIdx) * details.shape_regex * 100;
             rc.cShapeRegex = cShapeRegex;
 
             /***********************临路描述 */
@@ -1423,7 +1423,7 @@ namespace CreateLandReport.Controllers
             {
                 caseASrIdx = 2;
             }
-            double aSrRegex = 100 + (caseASrIdx - materialSrIdx) * id.sr_regex * 100;
+            double aSrRegex = 100 + (caseASrIdx - materialSrIdx) * details.sr_regex * 100;
             rc.aSrRegex = aSrRegex;
 
             /*************案例2 */
@@ -1439,7 +1439,7 @@ namespace CreateLandReport.Controllers
             {
                 caseBSrIdx = 2;
             }
-            double bSrRegex = 100 + (caseBSrIdx - materialSrIdx) * id.sr_regex * 100;
+            double bSrRegex = 100 + (caseBSrIdx - materialSrIdx) * details.sr_regex * 100;
             rc.bSrRegex = bSrRegex;
 
             /************案例3 */
@@ -1455,7 +1455,7 @@ namespace CreateLandReport.Controllers
             {
                 caseCSrIdx = 2;
             }
-            double cSrRegex = 100 + (caseCSrIdx - materialSrIdx) * id.sr_regex * 100;
+            double cSrRegex = 100 + (caseCSrIdx - materialSrIdx) * details.sr_regex * 100;
             rc.cSrRegex = cSrRegex;
 
             /***********************临路状况 */
@@ -1487,7 +1487,7 @@ namespace CreateLandReport.Controllers
                 return jr;
             }
             int caseASrcIdx = srcLevelList.IndexOf(caseASrcDes);
-            double aSrcRegex = 100 + (caseASrcIdx - materialSrcIdx) * id.src_regex * 100;
+            double aSrcRegex = 100 + (caseASrcIdx - materialSrcIdx) * details.src_regex * 100;
             rc.aSrcRegex = aSrcRegex;
 
             /******************案例2 */
@@ -1499,7 +1499,7 @@ namespace CreateLandReport.Controllers
                 return jr;
             }
             int caseBSrcIdx = srcLevelList.IndexOf(caseBSrcDes);
-            double bSrcRegex = 100 + (caseBSrcIdx - materialSrcIdx) * id.src_regex * 100;
+            double bSrcRegex = 100 + (caseBSrcIdx - materialSrcIdx) * details.src_regex * 100;
             rc.bSrcRegex = bSrcRegex;
 
             /*****************案例3 */
@@ -1511,7 +1511,7 @@ namespace CreateLandReport.Controllers
                 return jr;
             }
             int caseCSrcIdx = srcLevelList.IndexOf(caseCSrcDes);
-            double cSrcRegex = 100 + (caseCSrcIdx - materialSrcIdx) * id.src_regex * 100;
+            double cSrcRegex = 100 + (caseCSrcIdx - materialSrcIdx) * details.src_regex * 100;
             rc.cSrcRegex = cSrcRegex;
 
 
@@ -1644,11 +1644,11 @@ namespace CreateLandReport.Controllers
             // The sum of all coefficient-method adjustments as fractions. Weights that are not set
             // count as 0.
             double regesJZDXE =
-            id.zsra_regex + id.zshighway_regex + id.zsfs_regex + id.zsinfra_regex +
-            id.zsnature_regex + id.zsicd_regex + id.zsrr_regex + id.zssr_regex +
-            id.zsshape_regex + id.zsmj_regex + id.zsal_regex + id.zsterrain_regex +
-            id.zsplan_regex + id.zssrc_regex + id.zsqyyd_regex.GetValueOrDefault() +
-            id.zsgkmt_regex.GetValueOrDefault() + id.zsrg_regex.GetValueOrDefault()
+            details.zsra_regex + details.zshighway_regex + details.zsfs_regex + details.zsinfra_regex +
+            details.zsnature_regex + details.zsicd_regex + details.zsrr_regex + details.zssr_regex +
+            details.zsshape_regex + details.zsmj_regex + details.zsal_regex + details.zsterrain_regex +
+            details.zsplan_regex + details.zssrc_regex + details.zsqyyd_regex.GetValueOrDefault() +
+            details.zsgkmt_regex.GetValueOrDefault() + details.zsrg_regex.GetValueOrDefault()
             ;
             // Shown as a percent string, so 0.035 is displayed as "3.5".
             rc.regesJZDXE = Math.Round(regesJZDXE * 100, 2).ToString();
@@ -1741,7 +1741,7 @@ namespace CreateLandReport.Controllers
             //开发土地成本计算
             //计算指标合计
 
-            double zb_total = Math.Round(id.gdzb + id.ydzb + id.qtnyzb + id.jzzbzb + id.wlyzb, 10);
+            double zb_total = Math.Round(details.gdzb + details.ydzb + details.qtnyzb + details.jzzbzb + details.wlyzb, 10);
 
             // The five land-type shares must sum to 1, rounded to 10 places so that decimal
             // shares such as 0.6 + 0.1 * 4 count as 1. Any other total stops the run with a message.
@@ -1760,9 +1760,9 @@ namespace CreateLandReport.Controllers
 
             }
 
-            // The newest cost row for the region and id.qpdj is used; with none the run stops
+            // The newest cost row for the region and details.qpdj is used; with none the run stops
             // with a message.
-            var dbdata = (await _context.cbbj_database.ToListAsync()).Where(t => t.region_name == region && t.region_level == id.qpdj).OrderByDescending(t => t.expirationdate).ToList().FirstOrDefault();
+            var dbdata = (await _context.cbbj_database.ToListAsync()).Where(t => t.region_name == region && t.region_level == details.qpdj).OrderByDescending(t => t.expirationdate).ToList().FirstOrDefault();
             if (dbdata == null)
             {
                 jr = new JsonResult(new ResultMessage<string>($"成本逼近法数据未找到!"));
@@ -1770,20 +1770,20 @@ namespace CreateLandReport.Controllers
             }
 
             //开发天通一平
-            double klgg_cbj = Convert.ToInt32(dbdata.tdbc_price * (id.gdzb + id.ydzb + id.qtnyzb) + id.jzzbzb * dbdata.zjsjjsydqpzhzdj + dbdata.zjtwlydqpzhzdj * id.wlyzb);
+            double klgg_cbj = Convert.ToInt32(dbdata.tdbc_price * (details.gdzb + details.ydzb + details.qtnyzb) + details.jzzbzb * dbdata.zjsjjsydqpzhzdj + dbdata.zjtwlydqpzhzdj * details.wlyzb);
             //开发基础设施配套费
-            double kfjs_cbj = Convert.ToInt32((id.gdzb + id.ydzb + id.qtnyzb) / dbdata.rjnyd * dbdata.azbc_price);
+            double kfjs_cbj = Convert.ToInt32((details.gdzb + details.ydzb + details.qtnyzb) / dbdata.rjnyd * dbdata.azbc_price);
 
             //开发勘察计测费
-            int kckc_cb = Convert.ToInt32((id.gdzb + id.ydzb + id.qtnyzb) * dbdata.qmbc_price);
+            int kckc_cb = Convert.ToInt32((details.gdzb + details.ydzb + details.qtnyzb) * dbdata.qmbc_price);
             //开发电视、网络费
-            int dswgl = Convert.ToInt32(id.dsfzw);
+            int dswgl = Convert.ToInt32(details.dsfzw);
             //开发开发建设费
-            int kfjsf_cbj = Convert.ToInt32((id.gdzb + id.ydzb + id.qtnyzb) * dbdata.kfjs_price);
+            int kfjsf_cbj = Convert.ToInt32((details.gdzb + details.ydzb + details.qtnyzb) * dbdata.kfjs_price);
             //开发工程款
-            int kfjf_cbj = Convert.ToInt32((id.gdzb + id.ydzb + id.qtnyzb) * dbdata.gdkk_price);
+            int kfjf_cbj = Convert.ToInt32((details.gdzb + details.ydzb + details.qtnyzb) * dbdata.gdkk_price);
             //开发耕地占用税
-            int kfgd_cbj = Convert.ToInt32((id.gdzb + id.ydzb + id.qtnyzb) * dbdata.gdzy_price);
+            int kfgd_cbj = Convert.ToInt32((details.gdzb + details.ydzb + details.qtnyzb) * dbdata.gdzy_price);
 
 
             // The development cost items are totals per mu. Dividing by 666.6667 m² per mu gives a
@@ -1796,11 +1796,11 @@ namespace CreateLandReport.Controllers
 
             //开发利息 0.0435
             double kLixi1 = aPrice + kf_cbj - zdItem.l_price;
-            double A = 0.0435;
-            double B = Math.Pow(1.0435, 0.5);
+            double interestRate = 0.0435;
+            double halfYearFactor = Math.Pow(1.0435, 0.5);
             // The interest is a fixed rate of 0.0435 on the base, plus 10 times the half-year
             // compounding term (1.0435^0.5 - 1 = 0.02152).
-            double subN = kLixi1 * A + 10 * (B - 1);
+            double subN = kLixi1 * interestRate + 10 * (halfYearFactor - 1);
             double kLixi = Math.Round(subN, 2);
             //开发投资利润
             double zcc_cb = (aPrice + kf_cbj) * dbdata.tzlr_percent;
@@ -1818,7 +1818,7 @@ namespace CreateLandReport.Controllers
             //开发土地增值税
             double tdzz_cb = (aPrice + kf_cbj + kLixi + zcc_cb) * dbdata.tdzz_percent;
             // The profit adjustments are summed in percent units and divided by 100 below.
-            double profitPercent = id.cbjt_regex + id.cbjcss_regex + id.cbhjzl_regex + id.cbghys_regex + id.cbgbtj_regex + id.cbcyjj_regex;
+            double profitPercent = details.cbjt_regex + details.cbjcss_regex + details.cbhjzl_regex + details.cbghys_regex + details.cbgbtj_regex + details.cbcyjj_regex;
 
             // kRegex2 takes a new meaning from here on: the subject's term factor over case A's,
             // both rounded as reported.

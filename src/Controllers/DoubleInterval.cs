@@ -16,10 +16,10 @@ namespace CreateLandReport.Controllers
     {
         public string StreetName { get; set; }
         public string ModulePath { get; set; }
-        public ModuleFile(string a,string b)
+        public ModuleFile(string streetName,string modulePath)
         {
-            StreetName = a;
-            ModulePath = b;
+            StreetName = streetName;
+            ModulePath = modulePath;
         }
     }
 }

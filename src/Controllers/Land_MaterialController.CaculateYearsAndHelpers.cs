@@ -46,7 +46,7 @@ namespace CreateLandReport.Controllers
                     // 计算两个时间之间的天数差异
                     double differ = (date2 - date1).TotalDays / 365.25;
                     differ = Math.Round(differ, 2);
-                    var result = new JsonResult(new d<double>(differ));
+                    var result = new JsonResult(new DataResult<double>(differ));
 
 
                     return result;
@@ -188,7 +188,7 @@ namespace CreateLandReport.Controllers
         {
             List<DoubleInterval> list = new List<DoubleInterval>();
             string pattern = @"[^0-9]";
-            List<Gs_Ccoblp> aa = _context.gs_ccoblp.ToList();
+            List<Gs_Ccoblp> gsca = _context.gs_ccoblp.ToList();
             List<Wz_Ccoblp> wzcas = _context.wz_ccoblp.ToList();
             List<Xc_Ccoblp> xcca = _context.xc_ccoblp.ToList();
             switch (rName)
@@ -201,15 +201,15 @@ namespace CreateLandReport.Controllers
                     List<MaxAndMin> maxAndMinList = new List<MaxAndMin>();
                     foreach (Wz_Ccoblp wzc in wzList)
                     {
-                        MaxAndMin max = new MaxAndMin();
+                        MaxAndMin maxAndMin = new MaxAndMin();
                         string[] stringArray = wzc.fs_desa.Split('S');
-                        var newString = new List<string>();
+                        var pieces = new List<string>();
 
                         foreach (var item in stringArray)
                         {
                             if (item.Length != 0)
                             {
-                                newString.Add(item);
+                                pieces.Add(item);
                             }
                         }
 
@@ -217,38 +217,38 @@ namespace CreateLandReport.Controllers
                         // are read as a lower and an upper bound, and only the first two are used.
                         // A single piece containing "≤" gives an interval from 0 up to its number.
                         // Any other single piece is open-ended upward, ending at double.MaxValue.
-                        if (newString.Count > 1)
+                        if (pieces.Count > 1)
                         {
-                            string input = Regex.Replace(newString[0], pattern, "");
-                            max.min = Convert.ToDouble(input);
+                            string input = Regex.Replace(pieces[0], pattern, "");
+                            maxAndMin.min = Convert.ToDouble(input);
                             // Dividing by 1000 takes the digits from the table text to the scale
                             // the intervals are compared in. For example, the digits "500" give
                             // 0.5.
-                            max.min = max.min / 1000;
-                            input = Regex.Replace(newString[1], pattern, "");
-                            max.max = Convert.ToDouble(input);
-                            max.max = max.max / 1000;
+                            maxAndMin.min = maxAndMin.min / 1000;
+                            input = Regex.Replace(pieces[1], pattern, "");
+                            maxAndMin.max = Convert.ToDouble(input);
+                            maxAndMin.max = maxAndMin.max / 1000;
                         }
                         else
                         {
-                            // newString[0] throws when fs_desa holds only 'S' characters or is
+                            // pieces[0] throws when fs_desa holds only 'S' characters or is
                             // empty, because nothing survives the empty-piece filter.
-                            if (newString[0].Contains("≤"))
+                            if (pieces[0].Contains("≤"))
                             {
-                                max.min = 0;
-                                string input = Regex.Replace(newString[0], pattern, "");
-                                max.max = Convert.ToDouble(input);
-                                max.max = max.max / 1000;
+                                maxAndMin.min = 0;
+                                string input = Regex.Replace(pieces[0], pattern, "");
+                                maxAndMin.max = Convert.ToDouble(input);
+                                maxAndMin.max = maxAndMin.max / 1000;
                             }
                             else
                             {
-                                string input = Regex.Replace(newString[0], pattern, "");
-                                max.min = Convert.ToDouble(input);
-                                max.min = max.min / 1000;
-                                max.max = double.MaxValue;
+                                string input = Regex.Replace(pieces[0], pattern, "");
+                                maxAndMin.min = Convert.ToDouble(input);
+                                maxAndMin.min = maxAndMin.min / 1000;
+                                maxAndMin.max = double.MaxValue;
                             }
                         }
-                        maxAndMinList.Add(max);
+                        maxAndMinList.Add(maxAndMin);
                     }
                     // Band order is reversed here: element 0 of the result is the row with the
                     // fifth-lowest fs_ratea, and element 4 is the row with the lowest. Exactly
@@ -268,44 +268,44 @@ namespace CreateLandReport.Controllers
                     List<MaxAndMin> maxAndMinList1 = new List<MaxAndMin>();
                     foreach (Xc_Ccoblp xc in xcList)
                     {
-                        MaxAndMin max = new MaxAndMin();
+                        MaxAndMin maxAndMin = new MaxAndMin();
                         string[] stringArray = xc.fs_desa.Split('S');
-                        var newString = new List<string>();
+                        var pieces = new List<string>();
                         foreach (var item in stringArray)
                         {
                             if (item.Length != 0)
                             {
-                                newString.Add(item);
+                                pieces.Add(item);
                             }
                         }
 
-                        if (newString.Count > 1)
+                        if (pieces.Count > 1)
                         {
-                            string input = Regex.Replace(newString[0], pattern, "");
-                            max.min = Convert.ToDouble(input);
-                            max.min = max.min / 1000;
-                            input = Regex.Replace(newString[1], pattern, "");
-                            max.max = Convert.ToDouble(input);
-                            max.max = max.max / 1000;
+                            string input = Regex.Replace(pieces[0], pattern, "");
+                            maxAndMin.min = Convert.ToDouble(input);
+                            maxAndMin.min = maxAndMin.min / 1000;
+                            input = Regex.Replace(pieces[1], pattern, "");
+                            maxAndMin.max = Convert.ToDouble(input);
+                            maxAndMin.max = maxAndMin.max / 1000;
                         }
                         else
                         {
-                            if (newString[0].Contains("≤"))
+                            if (pieces[0].Contains("≤"))
                             {
-                                max.min = 0;
-                                string input = Regex.Replace(newString[0], pattern, "");
-                                max.max = Convert.ToDouble(input);
-                                max.max = max.max / 1000;
+                                maxAndMin.min = 0;
+                                string input = Regex.Replace(pieces[0], pattern, "");
+                                maxAndMin.max = Convert.ToDouble(input);
+                                maxAndMin.max = maxAndMin.max / 1000;
                             }
                             else
                             {
-                                string input = Regex.Replace(newString[0], pattern, "");
-                                max.min = Convert.ToDouble(input);
-                                max.min = max.min / 1000;
-                                max.max = double.MaxValue;
+                                string input = Regex.Replace(pieces[0], pattern, "");
+                                maxAndMin.min = Convert.ToDouble(input);
+                                maxAndMin.min = maxAndMin.min / 1000;
+                                maxAndMin.max = double.MaxValue;
                             }
                         }
-                        maxAndMinList1.Add(max);
+                        maxAndMinList1.Add(maxAndMin);
                     }
                     list = new List<DoubleInterval>
                         {
@@ -317,49 +317,49 @@ namespace CreateLandReport.Controllers
                         };
                     break;
                 default:
-                    List<Gs_Ccoblp> dgList = aa.Where(t => t.use_levela == level && t.expirationdate == year).OrderBy(t => t.fs_ratea).ToList();
+                    List<Gs_Ccoblp> dgList = gsca.Where(t => t.use_levela == level && t.expirationdate == year).OrderBy(t => t.fs_ratea).ToList();
                     List<MaxAndMin> maxAndMinList2 = new List<MaxAndMin>();
                     foreach (Gs_Ccoblp gs in dgList)
                     {
-                        MaxAndMin max = new MaxAndMin();
+                        MaxAndMin maxAndMin = new MaxAndMin();
                         string[] stringArray = gs.fs_desa.Split('S');
-                        var newString = new List<string>();
+                        var pieces = new List<string>();
                         foreach (var item in stringArray)
                         {
                             if (item.Length != 0)
                             {
-                                newString.Add(item);
+                                pieces.Add(item);
                             }
                         }
 
-                        if (newString.Count > 1)
+                        if (pieces.Count > 1)
                         {
-                            string input = Regex.Replace(newString[0], pattern, "");
-                            max.min = Convert.ToDouble(input);
-                            max.min = max.min / 1000;
-                            input = Regex.Replace(newString[1], pattern, "");
-                            max.max = Convert.ToDouble(input);
-                            max.max = max.max / 1000;
+                            string input = Regex.Replace(pieces[0], pattern, "");
+                            maxAndMin.min = Convert.ToDouble(input);
+                            maxAndMin.min = maxAndMin.min / 1000;
+                            input = Regex.Replace(pieces[1], pattern, "");
+                            maxAndMin.max = Convert.ToDouble(input);
+                            maxAndMin.max = maxAndMin.max / 1000;
 
                         }
                         else
                         {
-                            if (newString[0].Contains("≤"))
+                            if (pieces[0].Contains("≤"))
                             {
-                                max.min = 0;
-                                string input = Regex.Replace(newString[0], pattern, "");
-                                max.max = Convert.ToDouble(input);
-                                max.max = max.max / 1000;
+                                maxAndMin.min = 0;
+                                string input = Regex.Replace(pieces[0], pattern, "");
+                                maxAndMin.max = Convert.ToDouble(input);
+                                maxAndMin.max = maxAndMin.max / 1000;
                             }
                             else
                             {
-                                string input = Regex.Replace(newString[0], pattern, "");
-                                max.min = Convert.ToDouble(input);
-                                max.min = max.min / 1000;
-                                max.max = double.MaxValue;
+                                string input = Regex.Replace(pieces[0], pattern, "");
+                                maxAndMin.min = Convert.ToDouble(input);
+                                maxAndMin.min = maxAndMin.min / 1000;
+                                maxAndMin.max = double.MaxValue;
                             }
                         }
-                        maxAndMinList2.Add(max);
+                        maxAndMinList2.Add(maxAndMin);
                     }
                     list = new List<DoubleInterval>
                         {
@@ -383,7 +383,7 @@ namespace CreateLandReport.Controllers
         {
             List<DoubleInterval> list = new List<DoubleInterval>();
             string pattern = @"[^0-9]";
-            List<Gs_Ccoblp> aa = _context.gs_ccoblp.ToList();
+            List<Gs_Ccoblp> gsca = _context.gs_ccoblp.ToList();
             List<Wz_Ccoblp> wzcas = _context.wz_ccoblp.ToList();
             List<Xc_Ccoblp> xcca = _context.xc_ccoblp.ToList();
             switch (rName)
@@ -393,45 +393,45 @@ namespace CreateLandReport.Controllers
                     List<MaxAndMin> maxAndMinList = new List<MaxAndMin>();
                     foreach (Wz_Ccoblp wzc in wzList)
                     {
-                        MaxAndMin max = new MaxAndMin();
+                        MaxAndMin maxAndMin = new MaxAndMin();
                         string[] stringArray = wzc.highway_desa.Split('S');
-                        var newString = new List<string>();
+                        var pieces = new List<string>();
 
                         foreach (var item in stringArray)
                         {
                             if (item.Length != 0)
                             {
-                                newString.Add(item);
+                                pieces.Add(item);
                             }
                         }
 
-                        if (newString.Count > 1)
+                        if (pieces.Count > 1)
                         {
-                            string input = Regex.Replace(newString[0], pattern, "");
-                            max.min = Convert.ToDouble(input);
-                            max.min = max.min / 1000;
-                            input = Regex.Replace(newString[1], pattern, "");
-                            max.max = Convert.ToDouble(input);
-                            max.max = max.max / 1000;
+                            string input = Regex.Replace(pieces[0], pattern, "");
+                            maxAndMin.min = Convert.ToDouble(input);
+                            maxAndMin.min = maxAndMin.min / 1000;
+                            input = Regex.Replace(pieces[1], pattern, "");
+                            maxAndMin.max = Convert.ToDouble(input);
+                            maxAndMin.max = maxAndMin.max / 1000;
                         }
                         else
                         {
-                            if (newString[0].Contains("≤"))
+                            if (pieces[0].Contains("≤"))
                             {
-                                max.min = 0;
-                                string input = Regex.Replace(newString[0], pattern, "");
-                                max.max = Convert.ToDouble(input);
-                                max.max = max.max / 1000;
+                                maxAndMin.min = 0;
+                                string input = Regex.Replace(pieces[0], pattern, "");
+                                maxAndMin.max = Convert.ToDouble(input);
+                                maxAndMin.max = maxAndMin.max / 1000;
                             }
                             else
                             {
-                                string input = Regex.Replace(newString[0], pattern, "");
-                                max.min = Convert.ToDouble(input);
-                                max.min = max.min / 1000;
-                                max.max = double.MaxValue;
+                                string input = Regex.Replace(pieces[0], pattern, "");
+                                maxAndMin.min = Convert.ToDouble(input);
+                                maxAndMin.min = maxAndMin.min / 1000;
+                                maxAndMin.max = double.MaxValue;
                             }
                         }
-                        maxAndMinList.Add(max);
+                        maxAndMinList.Add(maxAndMin);
                     }
                     list = new List<DoubleInterval>
                         {
@@ -447,44 +447,44 @@ namespace CreateLandReport.Controllers
                     List<MaxAndMin> maxAndMinList1 = new List<MaxAndMin>();
                     foreach (Xc_Ccoblp xc in xcList)
                     {
-                        MaxAndMin max = new MaxAndMin();
+                        MaxAndMin maxAndMin = new MaxAndMin();
                         string[] stringArray = xc.highway_desa.Split('S');
-                        var newString = new List<string>();
+                        var pieces = new List<string>();
                         foreach (var item in stringArray)
                         {
                             if (item.Length != 0)
                             {
-                                newString.Add(item);
+                                pieces.Add(item);
                             }
                         }
 
-                        if (newString.Count > 1)
+                        if (pieces.Count > 1)
                         {
-                            string input = Regex.Replace(newString[0], pattern, "");
-                            max.min = Convert.ToDouble(input);
-                            max.min = max.min / 1000;
-                            input = Regex.Replace(newString[1], pattern, "");
-                            max.max = Convert.ToDouble(input);
-                            max.max = max.max / 1000;
+                            string input = Regex.Replace(pieces[0], pattern, "");
+                            maxAndMin.min = Convert.ToDouble(input);
+                            maxAndMin.min = maxAndMin.min / 1000;
+                            input = Regex.Replace(pieces[1], pattern, "");
+                            maxAndMin.max = Convert.ToDouble(input);
+                            maxAndMin.max = maxAndMin.max / 1000;
                         }
                         else
                         {
-                            if (newString[0].Contains("≤"))
+                            if (pieces[0].Contains("≤"))
                             {
-                                max.min = 0;
-                                string input = Regex.Replace(newString[0], pattern, "");
-                                max.max = Convert.ToDouble(input);
-                                max.max = max.max / 1000;
+                                maxAndMin.min = 0;
+                                string input = Regex.Replace(pieces[0], pattern, "");
+                                maxAndMin.max = Convert.ToDouble(input);
+                                maxAndMin.max = maxAndMin.max / 1000;
                             }
                             else
                             {
-                                string input = Regex.Replace(newString[0], pattern, "");
-                                max.min = Convert.ToDouble(input);
-                                max.min = max.min / 1000;
-                                max.max = double.MaxValue;
+                                string input = Regex.Replace(pieces[0], pattern, "");
+                                maxAndMin.min = Convert.ToDouble(input);
+                                maxAndMin.min = maxAndMin.min / 1000;
+                                maxAndMin.max = double.MaxValue;
                             }
                         }
-                        maxAndMinList1.Add(max);
+                        maxAndMinList1.Add(maxAndMin);
                     }
                     list = new List<DoubleInterval>
                         {
@@ -496,49 +496,49 @@ namespace CreateLandReport.Controllers
                         };
                     break;
                 default:
-                    List<Gs_Ccoblp> dgList = aa.Where(t => t.use_levela == level && t.expirationdate == year).OrderBy(t => t.highway_ratea).ToList();
+                    List<Gs_Ccoblp> dgList = gsca.Where(t => t.use_levela == level && t.expirationdate == year).OrderBy(t => t.highway_ratea).ToList();
                     List<MaxAndMin> maxAndMinList2 = new List<MaxAndMin>();
                     foreach (Gs_Ccoblp gs in dgList)
                     {
-                        MaxAndMin max = new MaxAndMin();
+                        MaxAndMin maxAndMin = new MaxAndMin();
                         string[] stringArray = gs.highway_desa.Split('S');
-                        var newString = new List<string>();
+                        var pieces = new List<string>();
                         foreach (var item in stringArray)
                         {
                             if (item.Length != 0)
                             {
-                                newString.Add(item);
+                                pieces.Add(item);
                             }
                         }
 
-                        if (newString.Count > 1)
+                        if (pieces.Count > 1)
                         {
-                            string input = Regex.Replace(newString[0], pattern, "");
-                            max.min = Convert.ToDouble(input);
-                            max.min = max.min / 1000;
-                            input = Regex.Replace(newString[1], pattern, "");
-                            max.max = Convert.ToDouble(input);
-                            max.max = max.max / 1000;
+                            string input = Regex.Replace(pieces[0], pattern, "");
+                            maxAndMin.min = Convert.ToDouble(input);
+                            maxAndMin.min = maxAndMin.min / 1000;
+                            input = Regex.Replace(pieces[1], pattern, "");
+                            maxAndMin.max = Convert.ToDouble(input);
+                            maxAndMin.max = maxAndMin.max / 1000;
 
                         }
                         else
                         {
-                            if (newString[0].Contains("≤"))
+                            if (pieces[0].Contains("≤"))
                             {
-                                max.min = 0;
-                                string input = Regex.Replace(newString[0], pattern, "");
-                                max.max = Convert.ToDouble(input);
-                                max.max = max.max / 1000;
+                                maxAndMin.min = 0;
+                                string input = Regex.Replace(pieces[0], pattern, "");
+                                maxAndMin.max = Convert.ToDouble(input);
+                                maxAndMin.max = maxAndMin.max / 1000;
                             }
                             else
                             {
-                                string input = Regex.Replace(newString[0], pattern, "");
-                                max.min = Convert.ToDouble(input);
-                                max.min = max.min / 1000;
-                                max.max = double.MaxValue;
+                                string input = Regex.Replace(pieces[0], pattern, "");
+                                maxAndMin.min = Convert.ToDouble(input);
+                                maxAndMin.min = maxAndMin.min / 1000;
+                                maxAndMin.max = double.MaxValue;
                             }
                         }
-                        maxAndMinList2.Add(max);
+                        maxAndMinList2.Add(maxAndMin);
                     }
                     list = new List<DoubleInterval>
                         {

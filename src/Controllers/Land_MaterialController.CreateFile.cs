@@ -975,12 +975,12 @@ namespace CreateLandReport.Controllers
                 replaceDic.Add("#rl_ratea#", "——");
                 // A null zsrg_regex becomes 0, so a row with rg_ratea 0 for this year must exist,
                 // or First() throws.
-                double qyyd = details.zsrg_regex ?? 0;
+                double zsrgRegex = details.zsrg_regex ?? 0;
                 w_item = (from t in wz_Ccoblps
-                          where t.rg_ratea == qyyd && t.expirationdate == project.value_date.Year
+                          where t.rg_ratea == zsrgRegex && t.expirationdate == project.value_date.Year
                           select t).ToList().First();
                 replaceDic.Add("#rg_desa#", w_item.eff_condia);
-                replaceDic.Add("#rg_ratea#", Math.Round(qyyd * 100, 2).ToString());
+                replaceDic.Add("#rg_ratea#", Math.Round(zsrgRegex * 100, 2).ToString());
                 w_item = (from t in wz_Ccoblps
                           where t.sr_typea == details.zssr_regex && t.expirationdate == project.value_date.Year
                           select t).ToList().First();
@@ -1165,10 +1165,10 @@ namespace CreateLandReport.Controllers
             replaceDic.Add("#llms_des#", material.llms_des??"");
             replaceDic.Add("#street#", material.street??"");
 
-            int landlevekB = coblp.unit_price ?? 0;
-            if (landlevekB != 0)
+            int landLevelBasePrice = coblp.unit_price ?? 0;
+            if (landLevelBasePrice != 0)
             {
-                replaceDic.Add("#landlevekBaseprice#", landlevekB.ToString());
+                replaceDic.Add("#landlevekBaseprice#", landLevelBasePrice.ToString());
             }
             else
                 replaceDic.Add("#landlevekBaseprice#", "");

@@ -30,37 +30,37 @@ namespace CreateLandReport.Controllers
                 List<MaxAndMin> xc_listMaxAndMin = new List<MaxAndMin>();
                 foreach (var t in xc_useLevelPortElem)
                 {
-                    MaxAndMin mam = new MaxAndMin();
+                    MaxAndMin maxAndMin = new MaxAndMin();
 
                     string[] words = t.port_desa.Split('S');
 
-                    List<string> wordsNoSpace = new List<string>();
+                    List<string> pieces = new List<string>();
                     foreach (var item in words)
                     {
                         if (item.Length != 0)
-                            wordsNoSpace.Add(item);
+                            pieces.Add(item);
                     }
 
-                    if (wordsNoSpace.Count > 1)
+                    if (pieces.Count > 1)
                     {
-                        string str1 = Regex.Replace(wordsNoSpace[0], pattern, "");
-                        mam.min = Convert.ToDouble(str1) / 1000;
-                        str1 = Regex.Replace(wordsNoSpace[1], pattern, "");
-                        mam.max = Convert.ToDouble(str1) / 1000;
+                        string str1 = Regex.Replace(pieces[0], pattern, "");
+                        maxAndMin.min = Convert.ToDouble(str1) / 1000;
+                        str1 = Regex.Replace(pieces[1], pattern, "");
+                        maxAndMin.max = Convert.ToDouble(str1) / 1000;
                     }
-                    else if (wordsNoSpace[0].Contains("≤"))
+                    else if (pieces[0].Contains("≤"))
                     {
-                        mam.min = 0;
-                        string str1 = Regex.Replace(wordsNoSpace[0], pattern, "");
-                        mam.max = Convert.ToDouble(str1) / 1000;
+                        maxAndMin.min = 0;
+                        string str1 = Regex.Replace(pieces[0], pattern, "");
+                        maxAndMin.max = Convert.ToDouble(str1) / 1000;
                     }
                     else
                     {
-                        string strMin = Regex.Replace(wordsNoSpace[0], pattern, "");
-                        mam.min = Convert.ToDouble(strMin) / 1000;
-                        mam.max = double.MaxValue;
+                        string strMin = Regex.Replace(pieces[0], pattern, "");
+                        maxAndMin.min = Convert.ToDouble(strMin) / 1000;
+                        maxAndMin.max = double.MaxValue;
                     }
-                    xc_listMaxAndMin.Add(mam);
+                    xc_listMaxAndMin.Add(maxAndMin);
                 }
                 listPortInterval = new List<DoubleInterval>()
                 {
@@ -78,37 +78,37 @@ namespace CreateLandReport.Controllers
                 List<MaxAndMin> gs_listMaxAndMin = new List<MaxAndMin>();
                 foreach (var t in gs_useLevelPortElem)
                 {
-                    MaxAndMin mam = new MaxAndMin();
+                    MaxAndMin maxAndMin = new MaxAndMin();
 
                     string[] words = t.port_desa.Split('S');
 
-                    List<string> wordsNoSpace = new List<string>();
+                    List<string> pieces = new List<string>();
                     foreach (var item in words)
                     {
                         if (item.Length != 0)
-                            wordsNoSpace.Add(item);
+                            pieces.Add(item);
                     }
 
-                    if (wordsNoSpace.Count > 1)
+                    if (pieces.Count > 1)
                     {
-                        string str1 = Regex.Replace(wordsNoSpace[0], pattern, "");
-                        mam.min = Convert.ToDouble(str1) / 1000;
-                        str1 = Regex.Replace(wordsNoSpace[1], pattern, "");
-                        mam.max = Convert.ToDouble(str1) / 1000;
+                        string str1 = Regex.Replace(pieces[0], pattern, "");
+                        maxAndMin.min = Convert.ToDouble(str1) / 1000;
+                        str1 = Regex.Replace(pieces[1], pattern, "");
+                        maxAndMin.max = Convert.ToDouble(str1) / 1000;
                     }
-                    else if (wordsNoSpace[0].Contains("≤"))
+                    else if (pieces[0].Contains("≤"))
                     {
-                        mam.min = 0;
-                        string str1 = Regex.Replace(wordsNoSpace[0], pattern, "");
-                        mam.max = Convert.ToDouble(str1) / 1000;
+                        maxAndMin.min = 0;
+                        string str1 = Regex.Replace(pieces[0], pattern, "");
+                        maxAndMin.max = Convert.ToDouble(str1) / 1000;
                     }
                     else
                     {
-                        string strMin = Regex.Replace(wordsNoSpace[0], pattern, "");
-                        mam.min = Convert.ToDouble(strMin) / 1000;
-                        mam.max = double.MaxValue;
+                        string strMin = Regex.Replace(pieces[0], pattern, "");
+                        maxAndMin.min = Convert.ToDouble(strMin) / 1000;
+                        maxAndMin.max = double.MaxValue;
                     }
-                    gs_listMaxAndMin.Add(mam);
+                    gs_listMaxAndMin.Add(maxAndMin);
                 }
                 listPortInterval = new List<DoubleInterval>()
                 {

@@ -102,15 +102,15 @@ namespace CreateLandReport.Controllers
         [HttpPost]
         public async Task<ActionResult<Land_Project>> PostLand_Project(Land_Project land_Project)
         {   
-            int lastProjecrtId = 1;
-            var land_projectx = await _context.land_project.ToListAsync();
-            if (land_projectx.Count() == 0)
+            int firstProjectId = 1;
+            var land_projects = await _context.land_project.ToListAsync();
+            if (land_projects.Count() == 0)
             {
-                land_Project.projectid = lastProjecrtId;
+                land_Project.projectid = firstProjectId;
             }
             else
             {
-                land_Project.projectid = land_projectx
+                land_Project.projectid = land_projects
                     .OrderByDescending(t=>t.projectid)
                     .First().projectid + 1;
             }

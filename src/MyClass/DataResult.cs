@@ -3,11 +3,11 @@ namespace CreateLandReport.MyClass
     /// <summary>
     /// One value sent back as JSON, as CaculateYears' years.
     /// </summary>
-    public class d<T>
+    public class DataResult<T>
     {
         public T data { get; set; }
 
-        public d(T data)
+        public DataResult(T data)
         {
             this.data = data;
         }

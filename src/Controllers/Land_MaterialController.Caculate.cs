@@ -231,7 +231,7 @@ namespace CreateLandReport.Controllers
 
                 return jr;
             }
-            double materialFsLevel = 0;
+            double materialDistanceKm = 0;
             // Distance text becomes kilometres. A value followed by 公里 is kept as it is, a value
             // followed by 米 is divided by 1000, and a bare number is taken as metres. For example,
             // "800米" gives 0.8. Text with no digits at all is rejected.
@@ -242,7 +242,7 @@ namespace CreateLandReport.Controllers
                 if (materialMatch.Success)
                 {
                     string materialDistance = materialMatch.Groups[1].Value;
-                    materialFsLevel = double.Parse(materialDistance);
+                    materialDistanceKm = double.Parse(materialDistance);
                 }
             }
             else if (distanceDes.Contains("米"))
@@ -252,7 +252,7 @@ namespace CreateLandReport.Controllers
                 if (materialMatch.Success)
                 {
                     string materialDistance = materialMatch.Groups[1].Value;
-                    materialFsLevel = double.Parse(materialDistance) / 1000;
+                    materialDistanceKm = double.Parse(materialDistance) / 1000;
                 }
             }
             else
@@ -262,7 +262,7 @@ namespace CreateLandReport.Controllers
                 if (materialMatch.Success)
                 {
                     string materialDistance = materialMatch.Groups[1].Value;
-                    materialFsLevel = double.Parse(materialDistance) / 1000;
+                    materialDistanceKm = double.Parse(materialDistance) / 1000;
                 }
                 else
                 {
@@ -280,7 +280,7 @@ namespace CreateLandReport.Controllers
 
                 return jr;
             }
-            double caseAFsLevel = 0;
+            double caseADistanceKm = 0;
             if (distanceDes.Contains("公里"))
             {
                 Regex caseARegex = new Regex("(\\d+\\.?\\d*)公里");
@@ -288,7 +288,7 @@ namespace CreateLandReport.Controllers
                 if (caseAMatch.Success)
                 {
                     string caseADistance = caseAMatch.Groups[1].Value;
-                    caseAFsLevel = double.Parse(caseADistance);
+                    caseADistanceKm = double.Parse(caseADistance);
                 }
             }
             else if (distanceDes.Contains("米"))
@@ -298,7 +298,7 @@ namespace CreateLandReport.Controllers
                 if (caseAMatch.Success)
                 {
                     string caseADistance = caseAMatch.Groups[1].Value;
-                    caseAFsLevel = double.Parse(caseADistance) / 1000;
+                    caseADistanceKm = double.Parse(caseADistance) / 1000;
                 }
             }
             else
@@ -308,7 +308,7 @@ namespace CreateLandReport.Controllers
                 if (caseAMatch.Success)
                 {
                     string caseADistance = caseAMatch.Groups[1].Value;
-                    caseAFsLevel = double.Parse(caseADistance) / 1000;
+                    caseADistanceKm = double.Parse(caseADistance) / 1000;
                 }
                 else
                 {
@@ -326,7 +326,7 @@ namespace CreateLandReport.Controllers
 
                 return jr;
             }
-            double caseBFsLevel = 0;
+            double caseBDistanceKm = 0;
             if (distanceDes.Contains("公里"))
             {
                 Regex caseBRegex = new Regex("(\\d+\\.?\\d*)公里");
@@ -334,7 +334,7 @@ namespace CreateLandReport.Controllers
                 if (caseBMatch.Success)
                 {
                     string caseBDistance = caseBMatch.Groups[1].Value;
-                    caseBFsLevel = double.Parse(caseBDistance);
+                    caseBDistanceKm = double.Parse(caseBDistance);
                 }
             }
             else if (distanceDes.Contains("米"))
@@ -344,7 +344,7 @@ namespace CreateLandReport.Controllers
                 if (caseBMatch.Success)
                 {
                     string caseBDistance = caseBMatch.Groups[1].Value;
-                    caseBFsLevel = double.Parse(caseBDistance) / 1000;
+                    caseBDistanceKm = double.Parse(caseBDistance) / 1000;
                 }
             }
             else
@@ -354,7 +354,7 @@ namespace CreateLandReport.Controllers
                 if (caseBMatch.Success)
                 {
                     string caseBDistance = caseBMatch.Groups[1].Value;
-                    caseBFsLevel = double.Parse(caseBDistance) / 1000;
+                    caseBDistanceKm = double.Parse(caseBDistance) / 1000;
                 }
                 else
                 {
@@ -372,7 +372,7 @@ namespace CreateLandReport.Controllers
 
                 return jr;
             }
-            double caseCFsLevel = 0;
+            double caseCDistanceKm = 0;
             if (distanceDes.Contains("公里"))
             {
                 Regex caseCRegex = new Regex("(\\d+\\.?\\d*)公里");
@@ -380,7 +380,7 @@ namespace CreateLandReport.Controllers
                 if (caseCMatch.Success)
                 {
                     string caseCDistance = caseCMatch.Groups[1].Value;
-                    caseCFsLevel = double.Parse(caseCDistance);
+                    caseCDistanceKm = double.Parse(caseCDistance);
                 }
             }
             else if (distanceDes.Contains("米"))
@@ -390,7 +390,7 @@ namespace CreateLandReport.Controllers
                 if (caseCMatch.Success)
                 {
                     string caseCDistance = caseCMatch.Groups[1].Value;
-                    caseCFsLevel = double.Parse(caseCDistance) / 1000;
+                    caseCDistanceKm = double.Parse(caseCDistance) / 1000;
                 }
             }
             else
@@ -400,7 +400,7 @@ namespace CreateLandReport.Controllers
                 if (caseCMatch.Success)
                 {
                     string caseCDistance = caseCMatch.Groups[1].Value;
-                    caseCFsLevel = double.Parse(caseCDistance) / 1000;
+                    caseCDistanceKm = double.Parse(caseCDistance) / 1000;
                 }
                 else
                 {
@@ -494,10 +494,10 @@ namespace CreateLandReport.Controllers
                 End = 10
             });
 
-            standardValue = FindIntervalIndex(interval, materialFsLevel);
-            caseAValue = FindIntervalIndex(interval, caseAFsLevel);
-            caseBValue = FindIntervalIndex(interval, caseBFsLevel);
-            caseCValue = FindIntervalIndex(interval, caseCFsLevel);
+            standardValue = FindIntervalIndex(interval, materialDistanceKm);
+            caseAValue = FindIntervalIndex(interval, caseADistanceKm);
+            caseBValue = FindIntervalIndex(interval, caseBDistanceKm);
+            caseCValue = FindIntervalIndex(interval, caseCDistanceKm);
 
             // The grade difference is the case band minus the subject band, and bands later in the
             // list are nearer. With fs_regex 0.01, the case in band 3 (10–15 km) and the subject
@@ -591,7 +591,7 @@ namespace CreateLandReport.Controllers
                 if (materialMatch.Success)
                 {
                     string materialDistance = materialMatch.Groups[1].Value;
-                    materialFsLevel = double.Parse(materialDistance);
+                    materialDistanceKm = double.Parse(materialDistance);
                 }
             }
             else if (distanceDes.Contains("米"))
@@ -601,7 +601,7 @@ namespace CreateLandReport.Controllers
                 if (materialMatch.Success)
                 {
                     string materialDistance = materialMatch.Groups[1].Value;
-                    materialFsLevel = double.Parse(materialDistance) / 1000;
+                    materialDistanceKm = double.Parse(materialDistance) / 1000;
                 }
             }
             else
@@ -611,7 +611,7 @@ namespace CreateLandReport.Controllers
                 if (materialMatch.Success)
                 {
                     string materialDistance = materialMatch.Groups[1].Value;
-                    materialFsLevel = double.Parse(materialDistance) / 1000;
+                    materialDistanceKm = double.Parse(materialDistance) / 1000;
                 }
                 else
                 {
@@ -637,7 +637,7 @@ namespace CreateLandReport.Controllers
                 if (caseAMatch.Success)
                 {
                     string caseADistance = caseAMatch.Groups[1].Value;
-                    caseAFsLevel = double.Parse(caseADistance);
+                    caseADistanceKm = double.Parse(caseADistance);
                 }
             }
             else if (distanceDes.Contains("米"))
@@ -647,7 +647,7 @@ namespace CreateLandReport.Controllers
                 if (caseAMatch.Success)
                 {
                     string caseADistance = caseAMatch.Groups[1].Value;
-                    caseAFsLevel = double.Parse(caseADistance) / 1000;
+                    caseADistanceKm = double.Parse(caseADistance) / 1000;
                 }
             }
             else
@@ -657,7 +657,7 @@ namespace CreateLandReport.Controllers
                 if (caseAMatch.Success)
                 {
                     string caseADistance = caseAMatch.Groups[1].Value;
-                    caseAFsLevel = double.Parse(caseADistance) / 1000;
+                    caseADistanceKm = double.Parse(caseADistance) / 1000;
                 }
                 else
                 {
@@ -682,7 +682,7 @@ namespace CreateLandReport.Controllers
                 if (caseBMatch.Success)
                 {
                     string caseBDistance = caseBMatch.Groups[1].Value;
-                    caseBFsLevel = double.Parse(caseBDistance);
+                    caseBDistanceKm = double.Parse(caseBDistance);
                 }
             }
             else if (distanceDes.Contains("米"))
@@ -692,7 +692,7 @@ namespace CreateLandReport.Controllers
                 if (caseBMatch.Success)
                 {
                     string caseBDistance = caseBMatch.Groups[1].Value;
-                    caseBFsLevel = double.Parse(caseBDistance) / 1000;
+                    caseBDistanceKm = double.Parse(caseBDistance) / 1000;
                 }
             }
             else
@@ -702,7 +702,7 @@ namespace CreateLandReport.Controllers
                 if (caseBMatch.Success)
                 {
                     string caseBDistance = caseBMatch.Groups[1].Value;
-                    caseBFsLevel = double.Parse(caseBDistance) / 1000;
+                    caseBDistanceKm = double.Parse(caseBDistance) / 1000;
                 }
                 else
                 {
@@ -727,7 +727,7 @@ namespace CreateLandReport.Controllers
                 if (caseCMatch.Success)
                 {
                     string caseCDistance = caseCMatch.Groups[1].Value;
-                    caseCFsLevel = double.Parse(caseCDistance);
+                    caseCDistanceKm = double.Parse(caseCDistance);
                 }
             }
             else if (distanceDes.Contains("米"))
@@ -737,7 +737,7 @@ namespace CreateLandReport.Controllers
                 if (caseCMatch.Success)
                 {
                     string caseCDistance = caseCMatch.Groups[1].Value;
-                    caseCFsLevel = double.Parse(caseCDistance) / 1000;
+                    caseCDistanceKm = double.Parse(caseCDistance) / 1000;
                 }
             }
             else
@@ -747,7 +747,7 @@ namespace CreateLandReport.Controllers
                 if (caseCMatch.Success)
                 {
                     string caseCDistance = caseCMatch.Groups[1].Value;
-                    caseCFsLevel = double.Parse(caseCDistance) / 1000;
+                    caseCDistanceKm = double.Parse(caseCDistance) / 1000;
                 }
                 else
                 {
@@ -787,11 +787,11 @@ namespace CreateLandReport.Controllers
                 End = 3
             });
 
-            standardValue = FindIntervalIndex(interval, materialFsLevel);
+            standardValue = FindIntervalIndex(interval, materialDistanceKm);
             rc.aHighwayRegex = mHwRegex;
-            caseAValue = FindIntervalIndex(interval, caseAFsLevel);
-            caseBValue = FindIntervalIndex(interval, caseBFsLevel);
-            caseCValue = FindIntervalIndex(interval, caseCFsLevel);
+            caseAValue = FindIntervalIndex(interval, caseADistanceKm);
+            caseBValue = FindIntervalIndex(interval, caseBDistanceKm);
+            caseCValue = FindIntervalIndex(interval, caseCDistanceKm);
             if (caseAValue != standardValue)
             {
                 a_regesHw = 100 + details.highway_regex * (caseAValue - standardValue) * 100;
@@ -873,7 +873,7 @@ namespace CreateLandReport.Controllers
                     if (materialMatch.Success)
                     {
                         string materialDistance = materialMatch.Groups[1].Value;
-                        materialFsLevel = double.Parse(materialDistance);
+                        materialDistanceKm = double.Parse(materialDistance);
                     }
                 }
                 else if (distanceDes.Contains("米"))
@@ -883,7 +883,7 @@ namespace CreateLandReport.Controllers
                     if (materialMatch.Success)
                     {
                         string materialDistance = materialMatch.Groups[1].Value;
-                        materialFsLevel = double.Parse(materialDistance) / 1000;
+                        materialDistanceKm = double.Parse(materialDistance) / 1000;
                     }
                 }
                 else
@@ -893,7 +893,7 @@ namespace CreateLandReport.Controllers
                     if (materialMatch.Success)
                     {
                         string materialDistance = materialMatch.Groups[1].Value;
-                        materialFsLevel = double.Parse(materialDistance) / 1000;
+                        materialDistanceKm = double.Parse(materialDistance) / 1000;
                     }
                     else
                     {
@@ -920,7 +920,7 @@ namespace CreateLandReport.Controllers
                     if (caseAMatch.Success)
                     {
                         string caseADistance = caseAMatch.Groups[1].Value;
-                        caseAFsLevel = double.Parse(caseADistance);
+                        caseADistanceKm = double.Parse(caseADistance);
                     }
                 }
                 else if (distanceDes.Contains("米"))
@@ -930,7 +930,7 @@ namespace CreateLandReport.Controllers
                     if (caseAMatch.Success)
                     {
                         string caseADistance = caseAMatch.Groups[1].Value;
-                        caseAFsLevel = double.Parse(caseADistance) / 1000;
+                        caseADistanceKm = double.Parse(caseADistance) / 1000;
                     }
                 }
                 else
@@ -940,7 +940,7 @@ namespace CreateLandReport.Controllers
                     if (caseAMatch.Success)
                     {
                         string caseADistance = caseAMatch.Groups[1].Value;
-                        caseAFsLevel = double.Parse(caseADistance) / 1000;
+                        caseADistanceKm = double.Parse(caseADistance) / 1000;
                     }
                     else
                     {
@@ -965,7 +965,7 @@ namespace CreateLandReport.Controllers
                     if (caseBMatch.Success)
                     {
                         string caseBDistance = caseBMatch.Groups[1].Value;
-                        caseBFsLevel = double.Parse(caseBDistance);
+                        caseBDistanceKm = double.Parse(caseBDistance);
                     }
                 }
                 else if (distanceDes.Contains("米"))
@@ -975,7 +975,7 @@ namespace CreateLandReport.Controllers
                     if (caseBMatch.Success)
                     {
                         string caseBDistance = caseBMatch.Groups[1].Value;
-                        caseBFsLevel = double.Parse(caseBDistance) / 1000;
+                        caseBDistanceKm = double.Parse(caseBDistance) / 1000;
                     }
                 }
                 else
@@ -985,7 +985,7 @@ namespace CreateLandReport.Controllers
                     if (caseBMatch.Success)
                     {
                         string caseBDistance = caseBMatch.Groups[1].Value;
-                        caseBFsLevel = double.Parse(caseBDistance) / 1000;
+                        caseBDistanceKm = double.Parse(caseBDistance) / 1000;
                     }
                     else
                     {
@@ -1009,7 +1009,7 @@ namespace CreateLandReport.Controllers
                     if (caseCMatch.Success)
                     {
                         string caseCDistance = caseCMatch.Groups[1].Value;
-                        caseCFsLevel = double.Parse(caseCDistance);
+                        caseCDistanceKm = double.Parse(caseCDistance);
                     }
                 }
                 else if (distanceDes.Contains("米"))
@@ -1019,7 +1019,7 @@ namespace CreateLandReport.Controllers
                     if (caseCMatch.Success)
                     {
                         string caseCDistance = caseCMatch.Groups[1].Value;
-                        caseCFsLevel = double.Parse(caseCDistance) / 1000;
+                        caseCDistanceKm = double.Parse(caseCDistance) / 1000;
                     }
                 }
                 else
@@ -1029,7 +1029,7 @@ namespace CreateLandReport.Controllers
                     if (caseCMatch.Success)
                     {
                         string caseCDistance = caseCMatch.Groups[1].Value;
-                        caseCFsLevel = double.Parse(caseCDistance) / 1000;
+                        caseCDistanceKm = double.Parse(caseCDistance) / 1000;
                     }
                     else
                     {
@@ -1040,11 +1040,11 @@ namespace CreateLandReport.Controllers
                 }
 
                 /*修改为梯度比较*/
-                standardValue = FindIntervalIndex(interval, materialFsLevel);
+                standardValue = FindIntervalIndex(interval, materialDistanceKm);
                 rc.aHighwayRegex = a_regesHw;
-                caseAValue = FindIntervalIndex(interval, caseAFsLevel);
-                caseBValue = FindIntervalIndex(interval, caseBFsLevel);
-                caseCValue = FindIntervalIndex(interval, caseCFsLevel);
+                caseAValue = FindIntervalIndex(interval, caseADistanceKm);
+                caseBValue = FindIntervalIndex(interval, caseBDistanceKm);
+                caseCValue = FindIntervalIndex(interval, caseCDistanceKm);
                 double a_regesPort = 0;
                 double b_regesPort = 0;
                 double c_regesPort = 0;
@@ -1701,10 +1701,10 @@ namespace CreateLandReport.Controllers
             int announcementYear = announcementDate.Year;
             int announcementQuarter = (announcementDate.Month - 1) / 3 + 1;
             not_found = -1;
-            double A_priceIndex = 0;
+            double announcementLrRate = 0;
             // The price index at the quarter the guidance document was announced is the
             // denominator of kRegex3.
-            var priceIndexAnnouncement = FindPriceIndex(industry_priceindex, announcementYear, announcementQuarter, ref not_found, ref A_priceIndex);
+            var priceIndexAnnouncement = FindPriceIndex(industry_priceindex, announcementYear, announcementQuarter, ref not_found, ref announcementLrRate);
 
             // This factor rescales the price from a 50-year term to the subject's remaining term.
             // With r = 0.05 and 30 years it is 0.7686/0.9128 = 0.842.
